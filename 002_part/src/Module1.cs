@@ -1,0 +1,1339 @@
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using ATL;
+internal partial class Module1
+{
+	/// <summary>
+	/// Copies an 8-byte selection record as two 32-bit words and returns the destination, so calls
+	/// can be chained the way an assignment operator's can.
+	/// </summary>
+	[SpecialName]
+	internal unsafe static CGXBCurrencyEdit.tagSelData* CopySelData(CGXBCurrencyEdit.tagSelData* h, CGXBCurrencyEdit.tagSelData* s)
+	{
+		*(int*)h = *(int*)s;
+		*(int*)((byte*)h + 4) = *(int*)((byte*)s + 4);
+		return h;
+	}
+
+	internal unsafe static void DestroyExceptionPtr(std.exception_ptr* h)
+	{
+		__ExceptionPtrDestroy((void*)h);
+	}
+
+	[SpecialName]
+	internal unsafe static std.exception_ptr* CopyExceptionPtr(std.exception_ptr* h, std.exception_ptr* _Rhs)
+	{
+		__ExceptionPtrCopy((void*)h, (void*)_Rhs);
+		return h;
+	}
+
+	[SpecialName]
+	internal unsafe static std._Container_base12* InitContainerBase(std._Container_base12* h, std._Container_base12* A_0)
+	{
+		*(int*)h = 0;
+		return h;
+	}
+
+	/// <summary>
+	/// Takes the container's proxy pointer from its first word and stores it in the iterator's
+	/// first word. A null parent leaves the iterator untouched.
+	/// </summary>
+	internal unsafe static void IteratorAdopt(std._Iterator_base12* h, std._Container_base12* _Parent)
+	{
+		if (_Parent != null)
+		{
+            std._Container_proxy* p = (std._Container_proxy*)*(int*)_Parent;
+            *(int*)h = (int)p;
+        }
+	}
+
+	[SpecialName]
+	internal unsafe static std.bn* CopyTrivialObject(std.bn* h, std.bn* A_0)
+	{
+		return h;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool GridCanExecute(CMethodEditorGrid* h, uint id, uint nRow)
+	{
+		bool result = true;
+		return result;
+	}
+
+	internal unsafe static void GridEmptyHandler(CMethodEditorGrid* h)
+	{
+	}
+
+	internal unsafe static void GridEmptyHandler2(CMethodEditorGrid* h)
+	{
+	}
+
+	internal static void CheckHResult(int hr)
+	{
+		if (hr < 0) _com_issue_error(hr);
+	}
+
+	[SpecialName]
+	internal unsafe static _variant_t* VariantCopyConstruct(_variant_t* h, _variant_t* varSrc)
+	{
+		VariantInit((tagVARIANT*)h);
+		int num = VariantCopy((tagVARIANT*)h, (tagVARIANT*)varSrc);
+		if (num < 0) _com_issue_error(num);
+		_variant_t* result = h;
+		return result;
+	}
+
+	internal unsafe static CRuntimeClass* GetClearTableCmdClass()
+	{
+		CRuntimeClass* result = dgq();
+		return result;
+	}
+
+	/// <summary>
+	/// The grid core is embedded 128 bytes into CMethodEditorGrid, so subtracting 128 recovers the
+	/// owning grid. A null core must stay null rather than become a pointer near zero minus 128, so
+	/// it is tested first.
+	/// </summary>
+	internal unsafe static int ExecuteClearTableCmd(CClearTableCmd* h, CGXGridCore* pGrid, GXCmdType ctType)
+	{
+		CMethodEditorGrid* grid;
+		if (pGrid != null) grid = (CMethodEditorGrid*)((byte*)pGrid - 128);
+		else grid = null;
+
+		int result = bon(grid, ctType, h);
+		return result;
+	}
+
+	internal unsafe static CRuntimeClass* GetCopyTableCmdClass()
+	{
+		CRuntimeClass* result = dgq();
+		return result;
+	}
+
+	/// <summary>
+	/// Gets the owning grid by the same 128-byte adjustment as the clear-table command, and passes
+	/// null through unchanged.
+	/// </summary>
+	internal unsafe static int ExecuteCopyTableCmd(CCopyTableCmd* h, CGXGridCore* pGrid, GXCmdType ctType)
+	{
+		CMethodEditorGrid* grid;
+		if (pGrid != null) grid = (CMethodEditorGrid*)((byte*)pGrid - 128);
+		else grid = null;
+		int result = bor(grid, ctType, h);
+		return result;
+	}
+
+	internal unsafe static CRuntimeClass* GetPasteTableCmdClass()
+	{
+		CRuntimeClass* result = dgq();
+		return result;
+	}
+
+	/// <summary>
+	/// Same 128-byte adjustment from the embedded grid core to the owning grid, with null kept as
+	/// null.
+	/// </summary>
+	internal unsafe static int ExecutePasteTableCmd(CPasteTableCmd* h, CGXGridCore* pGrid, GXCmdType ctType)
+	{
+		CMethodEditorGrid* pGrid2;
+		if (pGrid != null) pGrid2 = (CMethodEditorGrid*)((byte*)pGrid - 128);
+		else pGrid2 = null;
+		int result = bos(pGrid2, ctType, h);
+		return result;
+	}
+
+	internal unsafe static CRuntimeClass* GetDeleteRowCmdClass()
+	{
+		CRuntimeClass* result = dgq();
+		return result;
+	}
+
+	/// <summary>
+	/// Same 128-byte adjustment from the embedded grid core to the owning grid, with null kept as
+	/// null.
+	/// </summary>
+	internal unsafe static int ExecuteDeleteRowCmd(CDeleteRowCmd* h, CGXGridCore* pGrid, GXCmdType ctType)
+	{
+		CMethodEditorGrid* pGrid2;
+		if (pGrid != null) pGrid2 = (CMethodEditorGrid*)((byte*)pGrid - 128);
+		else pGrid2 = null;
+		int result = bow(pGrid2, ctType, h);
+		return result;
+	}
+
+	internal unsafe static CRuntimeClass* GetAppendRowCmdClass()
+	{
+		CRuntimeClass* result = dgq();
+		return result;
+	}
+
+	/// <summary>
+	/// Same 128-byte adjustment from the embedded grid core to the owning grid, with null kept as
+	/// null.
+	/// </summary>
+	internal unsafe static int ExecuteAppendRowCmd(CAppendRowCmd* h, CGXGridCore* pGrid, GXCmdType ctType)
+	{
+		CMethodEditorGrid* pGrid2;
+		if (pGrid != null) pGrid2 = (CMethodEditorGrid*)((byte*)pGrid - 128);
+		else pGrid2 = null;
+		int result = boj(pGrid2, ctType, h);
+		return result;
+	}
+
+	internal unsafe static CRuntimeClass* GetInsertRowCmdClass()
+	{
+		CRuntimeClass* result = dgq();
+		return result;
+	}
+
+	/// <summary>
+	/// Same 128-byte adjustment from the embedded grid core to the owning grid, with null kept as
+	/// null.
+	/// </summary>
+	internal unsafe static int ExecuteInsertRowCmd(CInsertRowCmd* h, CGXGridCore* pGrid, GXCmdType ctType)
+	{
+		CMethodEditorGrid* pGrid2;
+		if (pGrid != null) pGrid2 = (CMethodEditorGrid*)((byte*)pGrid - 128);
+		else pGrid2 = null;
+		int result = boe(pGrid2, ctType, h);
+		return result;
+	}
+
+	internal unsafe static CRuntimeClass* GetCutRowCmdClass()
+	{
+		CRuntimeClass* result = dgq();
+		return result;
+	}
+
+	/// <summary>
+	/// Same 128-byte adjustment from the embedded grid core to the owning grid, with null kept as
+	/// null.
+	/// </summary>
+	internal unsafe static int ExecuteCutRowCmd(CCutRowCmd* h, CGXGridCore* pGrid, GXCmdType ctType)
+	{
+		CMethodEditorGrid* pGrid2;
+		if (pGrid != null) pGrid2 = (CMethodEditorGrid*)((byte*)pGrid - 128);
+		else pGrid2 = null;
+		int result = bpa(pGrid2, ctType, h);
+		return result;
+	}
+
+	internal unsafe static CRuntimeClass* GetPasteRowCmdClass()
+	{
+		CRuntimeClass* result = dgq();
+		return result;
+	}
+
+	/// <summary>
+	/// Same 128-byte adjustment from the embedded grid core to the owning grid, with null kept as
+	/// null.
+	/// </summary>
+	internal unsafe static int ExecutePasteRowCmd(CPasteRowCmd* h, CGXGridCore* pGrid, GXCmdType ctType)
+	{
+		CMethodEditorGrid* pGrid2;
+		if (pGrid != null) pGrid2 = (CMethodEditorGrid*)((byte*)pGrid - 128);
+		else pGrid2 = null;
+		int result = bpe(pGrid2, ctType, h);
+		return result;
+	}
+
+	internal unsafe static void DestroyInsertRowCmd(CInsertRowCmd* h)
+	{
+		dgg((CGXCommand*)h);
+	}
+
+	internal unsafe static void DestroyAppendRowCmd(CAppendRowCmd* h)
+	{
+		dgg((CGXCommand*)h);
+	}
+
+	/// <summary>
+	/// Accepts an optional leading '+' or '-', then only digits and the locale decimal separator,
+	/// with at most one separator. An empty string is rejected, but a lone sign or a lone separator
+	/// passes. For example "-3.5" is accepted and "1.2.3" is rejected.
+	/// </summary>
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool GridIsValidNumber(CMethodEditorGrid* h, ATL.am* newValue)
+	{
+		int num = 0;
+
+		dek(newValue);
+		sbyte decimalSeparator = dei();
+		// Every '.' is replaced with the locale separator first, so a period is accepted even
+		// where the locale uses another character. This rewrites the caller's string in place.
+		dem(newValue, 46, decimalSeparator);
+
+		sbyte *ptr2 = dgz((ATL.dv*)newValue);
+
+		// An empty cell is not a number. This test runs before the sign is skipped, so "+" alone
+		// still reaches the loop and passes.
+		if (*ptr2 == 0)
+		{
+			return false;
+		}
+
+		if (*ptr2 == 43 || *ptr2 == 45)
+		{
+			ptr2++;
+		}
+
+		while (*ptr2 != 0)
+		{
+			if ((*ptr2 >= 48 && *ptr2 <= 57) || *ptr2 == decimalSeparator)
+			{
+				if (*ptr2 == decimalSeparator)
+				{
+					num++;
+				}
+
+				ptr2++;
+
+				continue;
+			}
+			else
+			{
+				return false;
+			}
+		}
+		// More than one separator is rejected only after the whole string has been scanned,
+		// because the loop counts separators rather than stopping at the first extra one.
+		if (num > 1) return false;
+		return true;
+	}
+
+	internal unsafe static int GridOnCellClicked(CMethodEditorGrid* h, uint nRow, uint nCol, uint flags, CPoint point)
+	{
+		int result;
+		// When bit 4 of the click flags is set, the click is reported as not handled and the base
+		// grid handler is never called.
+		if ((flags & 4u) != 0u)
+		{
+			result = 0;
+		}
+		else
+		{
+			dey((CGXGridCore*)h, nRow, nCol, flags, point);
+			result = 1;
+		}
+		return result;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool StringEquals(ATL.am* str1, sbyte* psz2)
+	{
+		bool result;
+		if (deq(str1, psz2) == 0)
+		{
+			result = true;
+		}
+		else
+		{
+			result = false;
+		}
+		return result;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool StringEquals(ATL.am* str1, ATL.am* str2)
+	{
+		bool result;
+		if (deq(str1, dgz((ATL.dv*)str2)) == 0)
+		{
+			result = true;
+		}
+		else
+		{
+			result = false;
+		}
+		return result;
+	}
+
+	internal unsafe static void EnableWnd(CWnd* h)
+	{
+		EnableWindow(*(int*)((byte*)h + 32), 1);
+	}
+
+	internal unsafe static void DisableWnd(CWnd* h)
+	{
+		EnableWindow(*(int*)((byte*)h + 32), 0);
+	}
+
+	internal unsafe static void WndDoDataExchange(CWnd* h, CDataExchange* pDX)
+	{
+	}
+
+	internal unsafe static HINSTANCE__* AfxGetInstanceHandle()
+	{
+		HINSTANCE__* result = (HINSTANCE__*)*(int*)((byte*)AfxGetModuleState() + 8);
+		return result;
+	}
+
+	internal static int _AfxInitManaged()
+	{
+        return 0;
+	}
+
+	internal unsafe static char* GetBstr(ATL.CComBSTR* h)
+	{
+		char* result = (char*)*(int*)h;
+		return result;
+	}
+
+	internal unsafe static int MenuModifyItem(CMenu* h, uint nPosition, uint nFlags, uint nIDNewItem, sbyte* lpszNewItem)
+	{
+		int result = ModifyMenuA(*(int*)((byte*)h + 4), nPosition, nFlags, nIDNewItem, lpszNewItem);
+		return result;
+	}
+
+	internal unsafe static CObject** ObListHead(CObList* h)
+	{
+		CObject** result = (CObject**)(*(int*)((byte*)h + 4) + 8L);
+		return result;
+	}
+
+	internal unsafe static int ObListIsEmpty(CObList* h)
+	{
+		int result;
+		if (*(int*)((byte*)h + 12) == 0)
+		{
+			result = 1;
+		}
+		else
+		{
+			result = 0;
+		}
+		return result;
+	}
+
+	internal unsafe static uint* DWordArrayElementAt(CDWordArray* h, int nIndex)
+	{
+		if (nIndex < 0 || nIndex >= *(int*)((byte*)h + 8))
+		{
+			AfxThrowInvalidArgException();
+		}
+		uint* result = (uint*)(*(int*)((byte*)h + 4) + nIndex * 4);
+		return result;
+	}
+
+	internal unsafe static uint* DWordArrayIndex(CDWordArray* h, int nIndex)
+	{
+		if (nIndex < 0 || nIndex >= *(int*)((byte*)h + 8))
+		{
+			AfxThrowInvalidArgException();
+		}
+		uint* result = (uint*)(*(int*)((byte*)h + 4) + nIndex * 4);
+		return result;
+	}
+
+	internal unsafe static void ObjectSerialize(CObject* h, CArchive* ar)
+	{
+	}
+
+	internal unsafe static void ObjectAssertValid(CObject* h)
+	{
+	}
+
+	internal unsafe static void ObjectDump(CObject* h, CDumpContext* dc)
+	{
+	}
+
+	/// <summary>
+	/// Returns a fresh copy of the BSTR, duplicated by byte length so that embedded nulls survive.
+	/// A null BSTR gives null. The caller owns the result and must free it with SysFreeString.
+	/// </summary>
+	internal unsafe static char* BstrCopy(ATL.CComBSTR* h)
+	{
+		char* result;
+		if (*(int*)h == 0)
+		{
+			result = null;
+		}
+		else if (*(int*)h != 0)
+		{
+			result = SysAllocStringByteLen(*(int*)h, SysStringByteLen(*(int*)h));
+		}
+		else
+		{
+			result = SysAllocStringByteLen(0, 0u);
+		}
+		return result;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool BstrIsEmpty(ATL.CComBSTR* h)
+	{
+		bool result;
+		if (*(int*)h == 0)
+		{
+			result = true;
+		}
+		else
+		{
+			result = false;
+		}
+		return result;
+	}
+
+	/// <summary>
+	/// Skipping the copy when both hold the same pointer keeps a self-assignment from freeing its
+	/// own source. If the source was non-null but the copy came back null, allocation failed and
+	/// E_OUTOFMEMORY is raised.
+	/// </summary>
+	internal unsafe static ATL.CComBSTR* BstrAssign(ATL.CComBSTR* h, ATL.CComBSTR* src)
+	{
+		if (*(int*)h != *(int*)src)
+		{
+			SysFreeString(*(int*)h);
+			*(int*)h = (int)BstrCopy(src);
+			if (*(int*)src != 0 && *(int*)h == 0)
+			{
+				ThrowHResult(unchecked((int)0x8007000E));
+			}
+		}
+		ATL.CComBSTR* result = h;
+		return result;
+	}
+
+	internal unsafe static void BstrFree(ATL.CComBSTR* h)
+	{
+		SysFreeString(*(int*)h);
+	}
+
+	internal unsafe static ATL.CComBSTR* BstrInit(ATL.CComBSTR* h)
+	{
+		*(int*)h = 0;
+		return h;
+	}
+
+	internal unsafe static void* AllocateObject(uint nSize)
+	{
+		void* result = @new(nSize);
+		return result;
+	}
+
+	internal unsafe static void ObjectDestroy(CObject* h)
+	{
+	}
+
+	internal unsafe static CObject* ObjectIdentity(CObject* h)
+	{
+		CObject* result = h;
+		return result;
+	}
+
+	internal unsafe static void FreeObject(void* p)
+	{
+		delete(p);
+	}
+
+	/// <summary>
+	/// E_OUTOFMEMORY becomes an MFC memory exception. Every other HRESULT becomes an OLE exception
+	/// that carries the code.
+	/// </summary>
+	internal static void ThrowHResult(int hr)
+	{
+		if (hr == unchecked((int)0x8007000E))
+		{
+			AfxThrowMemoryException();
+		}
+		else
+		{
+			AfxThrowOleException(hr);
+		}
+	}
+
+	internal unsafe static sbyte* CopyChars(sbyte* _First1, sbyte* _First2, uint _Count)
+	{
+		sbyte* result;
+		if (_Count == 0u)
+		{
+			result = _First1;
+		}
+		else
+		{
+			result = (sbyte*)memcpy((void*)_First1, (void*)_First2, _Count);
+		}
+		sbyte* result2 = result;
+		return result2;
+	}
+
+	internal unsafe static sbyte* MoveChars(sbyte* _First1, sbyte* _First2, uint _Count)
+	{
+		sbyte* result;
+		if (_Count == 0u)
+		{
+			result = _First1;
+		}
+		else
+		{
+			result = (sbyte*)memmove((void*)_First1, (void*)_First2, _Count);
+		}
+		sbyte* result2 = result;
+		return result2;
+	}
+
+	internal unsafe static void AssignChar(sbyte* _Left, sbyte* _Right)
+	{
+		*(_Left) = *(_Right);
+	}
+
+	/// <summary>
+	/// Returns null for a zero count. When count times size would pass 2^32-1, dhk is called before
+	/// the multiply can wrap.
+	/// </summary>
+	internal unsafe static void* AllocateBytes(uint _Count, uint _Sz, [MarshalAs(UnmanagedType.U1)] bool _Try_aligned_allocation)
+	{
+		void* p = null;
+		if (_Count != 0u)
+		{
+			if (uint.MaxValue / _Sz < _Count)
+			{
+				dhk();
+			}
+			uint num = _Count * _Sz;
+			// Blocks of 4096 bytes or more get 35 extra bytes so the pointer can be rounded up to
+			// a 32-byte boundary. The raw pointer is stored in the word just below the returned
+			// one, so the matching free must read it from there. For example, a raw block at
+			// 0x1004 gives p = 0x1020, and 0x1004 is stored at 0x101C.
+			if (_Try_aligned_allocation && 4096u <= num)
+			{
+				uint num2 = num + 35u;
+				// If adding 35 wraps past 2^32-1 the sum comes out no larger than num, and that is
+				// treated as a size overflow.
+				if (num2 <= num)
+				{
+					dhk();
+				}
+				uint num3 = (uint)@new(num2);
+				if (num3 == 0u)
+				{
+					_invalid_parameter_noinfo_noreturn();
+				}
+				p = (void*)((num3 + 35u) & 4294967264u);
+				*(int*)((byte*)p - 4) = (int)num3;
+			}
+			else
+			{
+				p = @new(num);
+				if (p == null)
+				{
+					_invalid_parameter_noinfo_noreturn();
+				}
+			}
+		}
+		void *result = p;
+		return result;
+	}
+
+	internal unsafe static void AboutBoxDoDataExchange(CAboutBoxDlg *h, CDataExchange* pDX)
+	{
+		DDX_Text(pDX, 380, (ATL.am*)((byte*)h + 168));
+		DDX_Text(pDX, 381, (ATL.am*)((byte*)h + 172));
+		DDX_Text(pDX, 271, (ATL.am*)((byte*)h + 176));
+	}
+
+	internal unsafe static AFX_MSGMAP* AboutBoxGetMessageMap(CAboutBoxDlg* h)
+	{
+		AFX_MSGMAP* result = bsi();
+		return result;
+	}
+
+	internal unsafe static void StringDestroy(std.dp* h)
+	{
+		bsq(h, true, 0u);
+	}
+
+	/// <summary>
+	/// Sets size and capacity to zero so the string starts empty in its small buffer before the
+	/// contents of _Right are copied in.
+	/// </summary>
+	[SpecialName]
+	internal unsafe static std.dp* StringCopyConstruct(std.dp* h, std.dp* _Right)
+	{
+		*(int*)((byte*)h + 16) = 0;
+		*(int*)((byte*)h + 20) = 0;
+		bsq(h, false, 0u);
+		bsr(h, _Right, 0u, aig);
+		return h;
+	}
+
+	internal unsafe static std.jd* AllocatorSelectOnCopy(std.jd* h, std.jd* n, std._Nil A_0)
+	{
+		return n;
+	}
+
+	internal unsafe static uint* GetStringSize(std.dw* h)
+	{
+		uint* result = (uint*)((byte*)h + 16);
+		return result;
+	}
+
+	internal unsafe static std.jd* GetAllocator(std.dw* h)
+	{
+		std.jd* result = (std.jd*)h;
+		return result;
+	}
+
+	internal unsafe static std.jd* GetAllocatorConst(std.dw* h)
+	{
+		std.jd* result = (std.jd*)h;
+		return result;
+	}
+
+	internal unsafe static std.jd* GetCharAllocator(std.dz* h)
+	{
+		std.jd* result = (std.jd*)h;
+		return result;
+	}
+
+	internal unsafe static std.jd* GetCharAllocatorConst(std.dz* h)
+	{
+		std.jd* result = (std.jd*)h;
+		return result;
+	}
+
+	internal unsafe static std.js* AllocatorCopy(std.js* h, std.js* _Al)
+	{
+		std.js* result = h;
+		return result;
+	}
+
+	internal unsafe static void AllocatorDeallocate(std.jd* h, sbyte* _Ptr, uint _Count)
+	{
+		brl((void*)_Ptr, _Count, 1u);
+	}
+
+	internal unsafe static uint* GetStringCapacity(std.dw* h)
+	{
+		uint* result = (uint*)((byte*)h + 20);
+		return result;
+	}
+
+	internal unsafe static uint* GetStringSizeConst(std.dw* h)
+	{
+		uint* result = (uint*)((byte*)h + 16);
+		return result;
+	}
+
+	internal unsafe static std.dy._Bxty* GetStringBuffer(std.dw* h)
+	{
+		std.dy._Bxty* result = (std.dy._Bxty*)h;
+		return result;
+	}
+
+	internal unsafe static std.dy* GetStringData(std.dw* h)
+	{
+		std.dy* result = (std.dy*)h;
+		return result;
+	}
+
+	internal unsafe static std.dy* GetStringDataConst(std.dw* h)
+	{
+		std.dy* result = (std.dy*)h;
+		return result;
+	}
+
+	/// <summary>
+	/// Limits a requested length to the characters left after _Off. For a size of 10, an offset of
+	/// 7 and a request of 5, the result is 3. _Off is assumed to be at most the size, because
+	/// otherwise the unsigned subtraction wraps.
+	/// </summary>
+	internal unsafe static uint StringClampSuffixSize(std.dp* h, uint _Off, uint _Size)
+	{
+		uint result;
+		uint num = (uint)*(int*)((byte*)h + 16) - _Off;
+		if (_Size <= num)
+		{
+			result = _Size;
+		}
+		else
+		{
+			result = num;
+		}
+		return result;
+	}
+
+	internal unsafe static std.dy* GetCharStringData(std.dz* h)
+	{
+		std.dy* result = (std.dy*)h;
+		return result;
+	}
+
+	internal unsafe static std.dy* GetCharStringDataConst(std.dz* h)
+	{
+		std.dy* result = (std.dy*)h;
+		return result;
+	}
+
+	/// <summary>
+	/// Returns 2^32-2, one less than the allocator's limit, so that room is always left for the
+	/// terminating null.
+	/// </summary>
+	internal unsafe static uint StringMaxSize(std.dp* h)
+	{
+		uint result = 4294967295u;
+		if (result <= 1u)
+		{
+			result = 1u;
+		}
+		else
+		{
+			result--;
+		}
+		return result;
+	}
+
+	[SpecialName]
+	internal unsafe static std.jt* CopyTrivialProxy(std.jt* h, std.jt* A_0)
+	{
+		return h;
+	}
+
+	internal unsafe static void ReboundAllocatorDeallocate(std.js* h, sbyte* _Ptr, uint _Count)
+	{
+		brl((void*)_Ptr, _Count, 1u);
+	}
+
+	[SpecialName]
+	internal unsafe static std.js* ReboundAllocatorCopy(std.js* h, std.js* A_0)
+	{
+		return h;
+	}
+
+	internal unsafe static uint AllocatorMaxSize(std.jd* h, std._Nil A_0)
+	{
+		uint result = uint.MaxValue;
+		return result;
+	}
+
+	internal unsafe static sbyte* AllocatorAllocate(std.jd* h, uint _Count)
+	{
+		sbyte* result = (sbyte*)AllocateBytes(_Count, 1u, true);
+		return result;
+	}
+
+	internal unsafe static uint ReboundAllocatorMaxSizeStatic(std.js* _Al)
+	{
+		uint result = uint.MaxValue;
+		return result;
+	}
+
+	internal unsafe static sbyte* ReboundAllocatorAllocate(std.js* h, uint _Count)
+	{
+		sbyte* result = (sbyte*)AllocateBytes(_Count, 1u, true);
+		return result;
+	}
+
+	internal unsafe static uint ReboundAllocatorMaxSize(std.js* h)
+	{
+		uint result = uint.MaxValue;
+		return result;
+	}
+
+	internal unsafe static std.jd* MoveAllocator(std.jd* _Arg)
+	{
+		std.jd* result = _Arg;
+		return result;
+	}
+
+	internal unsafe static std.dw* StringValConstruct(std.dw* h, std.jd* _Al)
+	{
+		*(int*)((byte*)h + 16) = 0;
+		*(int*)((byte*)h + 20) = 0;
+		return h;
+	}
+
+	internal unsafe static std.jd* AllocatorConvert(std.jd* h, std.js* _Right)
+	{
+		return h;
+	}
+
+	internal unsafe static void AllocatorDestroy(std.jd* h, sbyte** _Ptr)
+	{
+	}
+
+	internal unsafe static sbyte* ForwardChars(sbyte* _Val)
+	{
+		sbyte* result = _Val;
+		return result;
+	}
+
+	/// <summary>
+	/// Stores the pointer value only when the target slot is non-null. A null target does nothing.
+	/// </summary>
+	internal unsafe static void AllocatorConstruct(std.jd* h, sbyte** _Ptr, sbyte** n)
+	{
+		sbyte** ptr = _Ptr;
+		sbyte** ptr2;
+		if (ptr != null)
+		{
+			*(int*)ptr = *(int*)n;
+			ptr2 = ptr;
+		}
+		else
+		{
+			ptr2 = null;
+		}
+	}
+
+	internal unsafe static std.dy* BxtyConstruct(std.dy* h)
+	{
+		*(int*)((byte*)h + 16) = 0;
+		*(int*)((byte*)h + 20) = 0;
+		return h;
+	}
+
+	internal unsafe static std.jd* ForwardAllocator(std.jd* _Arg)
+	{
+		std.jd* result = _Arg;
+		return result;
+	}
+
+	internal unsafe static std.dz* CharStringValConstruct(std.dz* h, std._One_then_variadic_args_t __unnamed000, std.jd* _Val1)
+	{
+		*(int*)((byte*)h + 16) = 0;
+		*(int*)((byte*)h + 20) = 0;
+		return h;
+	}
+
+	internal unsafe static std.js* ForwardReboundAllocator(std.js* _Arg)
+	{
+		std.js* result = _Arg;
+		return result;
+	}
+
+	internal unsafe static void ReboundAllocatorDestroyStatic(std.js* _Al, sbyte** _Ptr)
+	{
+	}
+
+	internal unsafe static sbyte* UnfancyPointer(sbyte* _Val, std.an __unnamed001)
+	{
+		sbyte* result = _Val;
+		return result;
+	}
+
+	internal unsafe static sbyte** ForwardPointer(sbyte** _Arg)
+	{
+		sbyte** result = _Arg;
+		return result;
+	}
+
+	internal unsafe static void ReboundAllocatorConstructStatic(std.js* _Al, sbyte** _Ptr, sbyte** h)
+	{
+		sbyte** ptr = _Ptr;
+		sbyte** ptr2;
+		if (ptr != null)
+		{
+			*(int*)ptr = *(int*)h;
+			ptr2 = ptr;
+		}
+		else
+		{
+			ptr2 = null;
+		}
+	}
+
+	internal unsafe static std.jd* AllocatorRebind(std.jd* h, std.jd* _Right)
+	{
+		return h;
+	}
+
+	internal unsafe static void ReboundAllocatorDestroy(std.js* h, sbyte** _Ptr)
+	{
+	}
+
+	internal unsafe static void ReboundAllocatorConstruct(std.js* h, sbyte** _Ptr, sbyte** n)
+	{
+		sbyte** ptr = _Ptr;
+		sbyte** ptr2;
+		if (ptr != null)
+		{
+			*(int*)ptr = *(int*)n;
+			ptr2 = ptr;
+		}
+		else
+		{
+			ptr2 = null;
+		}
+	}
+
+	internal unsafe static int DialogCreate(CDialog *h, uint nIDTemplate, CWnd *pParentWnd)
+	{
+		int result = buj(h, (ushort)nIDTemplate, pParentWnd);
+		return result;
+	}
+
+	internal unsafe static void* @new(uint _Size, void* _Where)
+	{
+		void* result = _Where;
+		return result;
+	}
+
+	internal unsafe static CMethodEditDlg* GetParentDialog(CAnalogOutPage* h)
+	{
+		CMethodEditDlg* result = (CMethodEditDlg*)*(int*)((byte*)h + 192);
+		return result;
+	}
+
+	internal unsafe static W2475XmlMethod* GetMethod(CMethodEditDlg* h)
+	{
+		W2475XmlMethod* result = (W2475XmlMethod*)*(int*)((byte*)h + 1076);
+		return result;
+	}
+
+	internal unsafe static int GetMethodState(CMethodEditDlg* h)
+	{
+		int result = *(int*)((byte*)h + 1080);
+		return result;
+	}
+
+	internal unsafe static int IsMethodUnset(CMethodEditDlg* h)
+	{
+		int result;
+		if (*(int*)((byte*)h + 892) == 0)
+		{
+			result = 1;
+		}
+		else
+		{
+			result = 0;
+		}
+		return result;
+	}
+
+	/// <summary>
+	/// Each channel binds its value members and its control wrappers to the same dialog IDs. The
+	/// first channel uses 387, 331, 333, 337, 339 and 341, and the second uses 388, 332, 334, 338,
+	/// 340 and 342. Member offsets must match the layout of CAnalogOutPage.
+	/// </summary>
+	internal unsafe static void AnalogOutDoDataExchange(CAnalogOutPage *h, CDataExchange* pDX)
+	{
+		DDX_Control(pDX, 329, (CWnd*)((byte*)h + 240));
+		DDX_Control(pDX, 384, (CWnd*)((byte*)h + 520));
+		DDX_Control(pDX, 385, (CWnd*)((byte*)h + 648));
+		DDX_Control(pDX, 386, (CWnd*)((byte*)h + 776));
+		DDX_CBIndex(pDX, 387, (int*)((byte*)h + 904));
+		DDX_TalrelorXmlInt(pDX, 331, (int*)((byte*)h + 0x38C));
+		DDX_CBIndex(pDX, 333, (int*)((byte*)h + 0x390));
+		DDX_TalrelorXmlInt(pDX, 337, (int*)((byte*)h + 916));
+		DDX_Check(pDX, 339, (int*)((byte*)h + 920));
+		DDX_Text(pDX, 341, (ATL.am*)((byte*)h + 924));
+		DDX_Control(pDX, 387, (CWnd*)((byte*)h + 952));
+		DDX_Control(pDX, 331, (CWnd*)((byte*)h + 1080));
+		DDX_Control(pDX, 333, (CWnd*)((byte*)h + 1208));
+		DDX_Control(pDX, 337, (CWnd*)((byte*)h + 1336));
+		DDX_Control(pDX, 339, (CWnd*)((byte*)h + 1464));
+		DDX_Control(pDX, 341, (CWnd*)((byte*)h + 1592));
+		DDX_CBIndex(pDX, 388, (int*)((byte*)h + 932));
+		DDX_TalrelorXmlInt(pDX, 332, (int*)((byte*)h + 928));
+		DDX_CBIndex(pDX, 334, (int*)((byte*)h + 936));
+		DDX_TalrelorXmlInt(pDX, 338, (int*)((byte*)h + 940));
+		DDX_Check(pDX, 340, (int*)((byte*)h + 944));
+		DDX_Text(pDX, 342, (ATL.am*)((byte*)h + 948));
+		DDX_Control(pDX, 388, (CWnd*)((byte*)h + 1720));
+		DDX_Control(pDX, 332, (CWnd*)((byte*)h + 1848));
+		DDX_Control(pDX, 334, (CWnd*)((byte*)h + 1976));
+		DDX_Control(pDX, 338, (CWnd*)((byte*)h + 2104));
+		DDX_Control(pDX, 340, (CWnd*)((byte*)h + 2232));
+		DDX_Control(pDX, 342, (CWnd*)((byte*)h + 2360));
+		DDX_Control(pDX, 487, (CWnd*)((byte*)h + 2488));
+		DDX_Control(pDX, 247, (CWnd*)((byte*)h + 2616));
+		DDX_Control(pDX, 488, (CWnd*)((byte*)h + 2744));
+		DDX_Control(pDX, 489, (CWnd*)((byte*)h + 2872));
+		DDX_Control(pDX, 391, (CWnd*)((byte*)h + 3000));
+	}
+
+	internal unsafe static AFX_MSGMAP* AnalogOutGetMessageMap(CAnalogOutPage* h)
+	{
+		AFX_MSGMAP* result = buv();
+		return result;
+	}
+
+	internal unsafe static void AnalogOutSaveControls(CAnalogOutPage *h)
+	{
+		dhc((CWnd*)h, 1);
+	}
+
+	internal unsafe static void AnalogOutSaveControls2(CAnalogOutPage *h)
+	{
+		dhc((CWnd*)h, 1);
+	}
+
+	internal unsafe static void AnalogOutEmptyHandler(CAnalogOutPage* h)
+	{
+	}
+
+	/// <summary>
+	/// The first word of the table is the entry count and the entry pointers follow it. Keys are
+	/// compared as strings stored 4 bytes into each entry. The first match is returned, or null
+	/// when there is none.
+	/// </summary>
+	internal unsafe static HelpKeyword* FindHelpKeyword(ly* h, sbyte* key)
+	{
+		for (int num = 0; num < *(int*)h; num++)
+		{
+			HelpKeyword* keyword = (HelpKeyword*)*(int*)((byte*)h + 4 + num * 4);
+			if (deq((ATL.am*)((byte*)keyword + 4), key) == 0)
+			{
+				return keyword;
+			}
+		}
+		return null;
+	}
+
+	internal unsafe static int ComboSetCurSel(CComboBox* h, int nSelect)
+	{
+		HWND__* hWnd = (HWND__*)*(int*)((byte*)h + 32);
+		int result = SendMessageA(hWnd, 334u, (uint)nSelect, 0);
+		return result;
+	}
+
+	internal unsafe static int ComboAddString(CComboBox* h, sbyte* lpszString)
+	{
+		HWND__* hWnd = (HWND__*)*(int*)((byte*)h + 32);
+		int result = SendMessageA(hWnd, 323u, 0u, lpszString);
+		return result;
+	}
+
+	internal unsafe static void ComboResetContent(CComboBox* h)
+	{
+		HWND__* hWnd = (HWND__*)*(int*)((byte*)h + 32);
+		SendMessageA(hWnd, 331u, 0u, 0);
+	}
+
+	internal unsafe static int ComboGetCount(CComboBox* h)
+	{
+		HWND__* hWnd = (HWND__*)*(int*)((byte*)h + 32);
+		int result = SendMessageA(hWnd, 327u, 0u, 0);
+		return result;
+	}
+
+	internal unsafe static HICON__* ButtonSetIcon(CButton* h, HICON__* hIcon)
+	{
+		HWND__* hWnd = (HWND__*)*(int*)((byte*)h + 32);
+		HICON__* result = (HICON__*)(void*)SendMessageA(hWnd, 247u, 1u, hIcon);
+		return result;
+	}
+
+	internal unsafe static int SendMessage(HWND__* hWnd, uint Msg, uint wParam, int lParam)
+	{
+        int result = SendMessageA(hWnd, Msg, wParam, lParam);
+		return result;
+	}
+
+	internal unsafe static void GXInit(sbyte* pszLang, sbyte* pszPath)
+	{
+		GXInit(3584u, pszLang, pszPath);
+	}
+
+	internal unsafe static void AppDestroy(CAcquityFLREditMgrApp* h)
+	{
+		dix((CWinApp*)h);
+	}
+
+	internal unsafe static void OleModuleDestroy(COleControlModule* h)
+	{
+		dix((CWinApp*)h);
+	}
+
+	/// <summary>
+	/// Objective Grid is shut down and the loaded library released before the base exit runs. The
+	/// library is freed only if it was loaded.
+	/// </summary>
+	internal unsafe static int AppExitInstance(CAcquityFLREditMgrApp* h)
+	{
+		GXForceTerminate();
+		if (apu != null)
+		{
+			AfxFreeLibrary(apu);
+		}
+		int result = dir((COleControlModule*)h);
+		return result;
+	}
+
+	[return: MarshalAs(UnmanagedType.U1)]
+	internal unsafe static bool StringNotEquals(ATL.am* str1, sbyte* psz2)
+	{
+		bool result;
+		if (deq(str1, psz2) != 0)
+		{
+			result = true;
+		}
+		else
+		{
+			result = false;
+		}
+		return result;
+	}
+
+	internal unsafe static uint WinAppGetRecoveryPingInterval(CWinApp* h)
+	{
+		uint result = 5000u;
+		return result;
+	}
+
+	internal unsafe static void* WinAppGetRecoveryParameter(CWinApp* h)
+	{
+		void* result = null;
+		return result;
+	}
+
+	internal unsafe static uint WinAppGetRestartFlags(CWinApp* h)
+	{
+		uint result = 0u;
+		return result;
+	}
+
+	/// <summary>
+	/// Each restart and recovery query tests one bit of the restart flag word stored at offset 172,
+	/// and returns the raw masked value rather than 0 or 1.
+	/// </summary>
+	internal unsafe static int WinAppRestoreAutosavedFilesAtRestart(CWinApp* h)
+	{
+		int result = *(int*)((byte*)h + 172) & 32;
+		return result;
+	}
+
+	internal unsafe static int WinAppReopenPreviousFilesAtRestart(CWinApp* h)
+	{
+		int result = *(int*)((byte*)h + 172) & 16;
+		return result;
+	}
+
+	internal unsafe static int WinAppSupportsAutosaveAtInterval(CWinApp* h)
+	{
+		int result = *(int*)((byte*)h + 172) & 8;
+		return result;
+	}
+
+	internal unsafe static int WinAppSupportsAutosaveAtRestart(CWinApp* h)
+	{
+		int result = *(int*)((byte*)h + 172) & 4;
+		return result;
+	}
+
+	internal unsafe static int WinAppSupportsApplicationRecovery(CWinApp* h)
+	{
+		int result = *(int*)((byte*)h + 172) & 2;
+		return result;
+	}
+
+	internal unsafe static int WinAppSupportsRestartManager(CWinApp* h)
+	{
+		int result = *(int*)((byte*)h + 172) & 1;
+		return result;
+	}
+
+	internal unsafe static void AfxSetResourceHandle(HINSTANCE__* hInstResource)
+	{
+		*(int*)((byte*)AfxGetModuleState() + 12) = (int)hInstResource;
+	}
+
+	/// <summary>
+	/// Zeroes the 24-byte critical section embedded at offset 12. It is cleared here, not
+	/// initialized.
+	/// </summary>
+	internal unsafe static ATL._ATL_MODULE70* AtlModule70Construct(ATL._ATL_MODULE70* h)
+	{
+		ATL.CComCriticalSection* ptr = (ATL.CComCriticalSection*)((byte*)h + 12);
+		memset((void*)ptr, 0, 24u);
+		return h;
+	}
+
+	internal static void AtlEmptyHandler()
+	{
+	}
+
+	internal unsafe static ATL.mn* AtlComModuleConstruct(ATL.mn* h)
+	{
+		bwy((ATL.CAtlModule*)h);
+		return h;
+	}
+
+	internal unsafe static void AtlModule70Destroy(ATL._ATL_MODULE70* h)
+	{
+	}
+
+	internal unsafe static int AtlModuleGetLockCount(ATL.CAtlModule *h)
+	{
+		int result = *(int*)((byte*)h + 8);
+		return result;
+	}
+
+	/// <summary>
+	/// Always returns E_FAIL, so registering from a resource by ID through this overload never
+	/// succeeds.
+	/// </summary>
+	internal unsafe static int ComModuleUpdateRegistryFromResource(ATL.CComModule* h, uint nResID, int bRegister, ATL._ATL_REGMAP_ENTRY* pMapEntries)
+	{
+		int result = -2147467259;
+		return result;
+	}
+
+	/// <summary>
+	/// Always returns E_FAIL, the same as the overload that takes a resource ID.
+	/// </summary>
+	internal unsafe static int ComModuleUpdateRegistryFromResource(ATL.CComModule* h, sbyte* lpszRes, int bRegister, ATL._ATL_REGMAP_ENTRY* pMapEntries)
+	{
+		int result = -2147467259;
+		return result;
+	}
+
+	internal unsafe static int ComModuleUpdateRegistry(ATL.CComModule* h, uint nResID, int bRegister, ATL._ATL_REGMAP_ENTRY* pMapEntries)
+	{
+		int result = bxr((ATL.CAtlModule*)h, nResID, bRegister, pMapEntries);
+		return result;
+	}
+
+	internal unsafe static IUnknown* ForwardUnknown(IUnknown* h)
+	{
+		IUnknown* result = h;
+		return result;
+	}
+
+	internal unsafe static IRegistrarBase* ForwardRegistrar(IRegistrarBase* h)
+	{
+		IRegistrarBase* result = h;
+		return result;
+	}
+
+	internal unsafe static ATL.mp* GuidVectorConstruct(ATL.mp* h)
+	{
+		*(int*)h = 0;
+		*(int*)((byte*)h + 4) = 0;
+		*(int*)((byte*)h + 8) = 0;
+		return h;
+	}
+
+	internal unsafe static ATL.CExpansionVector* ExpansionVectorConstruct(ATL.CExpansionVector* h)
+	{
+		*(int*)h = 0;
+		*(int*)((byte*)h + 4) = 0;
+		*(int*)((byte*)h + 8) = 0;
+		return h;
+	}
+
+	internal unsafe static ATL.CComCriticalSection* CriticalSectionConstruct(ATL.CComCriticalSection* h)
+	{
+		memset((void*)h, 0, 24u);
+		return h;
+	}
+
+	/// <summary>
+	/// Always reports E_NOINTERFACE, and the output pointer is never written.
+	/// </summary>
+	internal unsafe static int RegObjectQueryInterface(ATL.CRegObject* h, _GUID* A_0, void** A_1)
+	{
+		int result = -2147467263;
+		return result;
+	}
+
+	/// <summary>
+	/// Returns a constant count of 1 and keeps no reference count.
+	/// </summary>
+	internal unsafe static uint RegObjectAddRef(ATL.CRegObject* h)
+	{
+		uint result = 1u;
+		return result;
+	}
+}
