@@ -27,7 +27,7 @@ namespace Talrelor.ACQUITY
 		/// Starts as NONE and changes only through the setter or an OK click, so after Cancel the
 		/// caller reads back whatever it last set.
 		/// </summary>
-		private Talrelor.ACQUITY.Remote.FLRFilterPosition filterPosition = Talrelor.ACQUITY.Remote.FLRFilterPosition.NONE;
+		private Talrelor.ACQUITY.Remote.FLRFilterPosition filterPosition = Talrelor.ACQUITY.Remote.FLRFilterPosition.None;
 		public Talrelor.ACQUITY.Remote.FLRFilterPosition FilterPosition
 		{
 			set
@@ -38,16 +38,16 @@ namespace Talrelor.ACQUITY
 				// construction, since the buttons are created in InitializeComponent.
 				switch (filterPosition)
 				{
-				case Talrelor.ACQUITY.Remote.FLRFilterPosition.NONE:
+				case Talrelor.ACQUITY.Remote.FLRFilterPosition.None:
 					filterPositionNone.Checked = true;
 					break;
-				case Talrelor.ACQUITY.Remote.FLRFilterPosition.ORDER:
+				case Talrelor.ACQUITY.Remote.FLRFilterPosition.Order:
 					filterPositionOrder.Checked = true;
 					break;
-				case Talrelor.ACQUITY.Remote.FLRFilterPosition.ERBIUM:
+				case Talrelor.ACQUITY.Remote.FLRFilterPosition.Erbium:
 					filterPositionErbium.Checked = true;
 					break;
-				case Talrelor.ACQUITY.Remote.FLRFilterPosition.SHUTTER:
+				case Talrelor.ACQUITY.Remote.FLRFilterPosition.Shutter:
 					filterPositionShutter.Checked = true;
 					break;
 				}
@@ -300,10 +300,10 @@ namespace Talrelor.ACQUITY
 		{
 			// There is no else, so if more than one button were checked the last test wins, and if
 			// none is checked the previous value is kept.
-			if( filterPositionNone.Checked  ) filterPosition = Talrelor.ACQUITY.Remote.FLRFilterPosition.NONE;
-			if( filterPositionOrder.Checked ) filterPosition = Talrelor.ACQUITY.Remote.FLRFilterPosition.ORDER;
-			if( filterPositionErbium.Checked) filterPosition = Talrelor.ACQUITY.Remote.FLRFilterPosition.ERBIUM;
-			if( filterPositionShutter.Checked)filterPosition = Talrelor.ACQUITY.Remote.FLRFilterPosition.SHUTTER;
+			if( filterPositionNone.Checked  ) filterPosition = Talrelor.ACQUITY.Remote.FLRFilterPosition.None;
+			if( filterPositionOrder.Checked ) filterPosition = Talrelor.ACQUITY.Remote.FLRFilterPosition.Order;
+			if( filterPositionErbium.Checked) filterPosition = Talrelor.ACQUITY.Remote.FLRFilterPosition.Erbium;
+			if( filterPositionShutter.Checked)filterPosition = Talrelor.ACQUITY.Remote.FLRFilterPosition.Shutter;
 
 			// Set explicitly because the toolbar also calls this handler, and on that path the
 			// button's own DialogResult does not apply.

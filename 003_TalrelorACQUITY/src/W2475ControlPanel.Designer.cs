@@ -77,7 +77,7 @@ namespace Talrelor.ACQUITY
             try
             {
                 // ensure that all following code will run
-                Utilities.DemandLoad();
+                Utilities.Utilities.DemandLoad();
 
                 // SetCulture must be called before InitializeComponent in case there is any
                 // localization in InitializeComponent.

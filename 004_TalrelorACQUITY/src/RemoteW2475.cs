@@ -16,7 +16,7 @@ namespace Talrelor.ACQUITY
     /// Remote W2475 fluorescence detector class.
     /// </summary>
     ///
-    public class RemoteW2475 : MarshalByRefObject, IRemoteW2475, IEditorManager, ILeakDetector
+    public class RemoteW2475 : MarshalByRefObject, IRemoteFLR, IEditorManager, ILeakDetector
     {
         /// <summary>
         /// Every diagnostic command goes through serverLib.IDiag, while identification and
