@@ -1,7 +1,7 @@
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using ATL;
-internal partial class Module1
+internal partial class Module1 : Native
 {
 	/// <summary>
 	/// Copies an 8-byte selection record as two 32-bit words and returns the destination, so calls

@@ -1,0 +1,85 @@
+// Stand-in for the method editor's own native half (its classes, globals and functions) that part 002 names: declarations only, the native layer cannot run on these machines.
+using System.Runtime.InteropServices;
+
+public struct CAcquityFLREditMgrApp { }
+public struct CAboutBoxDlg { }
+public struct CMethodEditDlg { }
+public struct CModeControlDlg { }
+public struct CAnalogOutPage { }
+public struct CEventPage { }
+public struct CEventGrid { }
+public struct CMethodEditorGrid { }
+public struct CClearTableCmd { }
+public struct CCopyTableCmd { }
+public struct CPasteTableCmd { }
+public struct CDeleteRowCmd { }
+public struct CAppendRowCmd { }
+public struct CInsertRowCmd { }
+public struct CCutRowCmd { }
+public struct CPasteRowCmd { }
+public struct TalrelorXmlEnum { }
+public struct TalrelorXmlFloat { }
+public struct W2475XmlMethod { }
+public struct HelpKeyword { }
+public struct ly { }
+
+public unsafe partial class Native
+{
+    const string Editor = "W2475MethodEditor.dll";
+
+    /// <summary>The library the application loaded, freed on exit.</summary>
+    protected static HINSTANCE__* apu;
+    /// <summary>CMethodEditDlg::PreTranslateMessage's re-entry flag.</summary>
+    protected static bool m_bInProcess;
+    protected static bool g_bFail;
+
+    [DllImport(Editor)] protected static extern void Initialize();
+    [DllImport(Editor)] protected static extern int bon(CMethodEditorGrid* pGrid, GXCmdType ctType, CClearTableCmd* pCmd);
+    [DllImport(Editor)] protected static extern int bor(CMethodEditorGrid* pGrid, GXCmdType ctType, CCopyTableCmd* pCmd);
+    [DllImport(Editor)] protected static extern int bos(CMethodEditorGrid* pGrid, GXCmdType ctType, CPasteTableCmd* pCmd);
+    [DllImport(Editor)] protected static extern int bow(CMethodEditorGrid* pGrid, GXCmdType ctType, CDeleteRowCmd* pCmd);
+    [DllImport(Editor)] protected static extern int boj(CMethodEditorGrid* pGrid, GXCmdType ctType, CAppendRowCmd* pCmd);
+    [DllImport(Editor)] protected static extern int boe(CMethodEditorGrid* pGrid, GXCmdType ctType, CInsertRowCmd* pCmd);
+    [DllImport(Editor)] protected static extern int bpa(CMethodEditorGrid* pGrid, GXCmdType ctType, CCutRowCmd* pCmd);
+    [DllImport(Editor)] protected static extern int bpe(CMethodEditorGrid* pGrid, GXCmdType ctType, CPasteRowCmd* pCmd);
+    [DllImport(Editor)] protected static extern CRuntimeClass* dgq();
+    [DllImport(Editor)] protected static extern void dgg(CGXCommand* pThis);
+    [DllImport(Editor)] protected static extern int dey(CGXGridCore* pThis, uint nRow, uint nCol, uint flags, CPoint point);
+    [DllImport(Editor)] protected static extern void dek(ATL.am* pThis);
+    [DllImport(Editor)] protected static extern sbyte dei();
+    [DllImport(Editor)] protected static extern int dem(ATL.am* pThis, sbyte chOld, sbyte chNew);
+    [DllImport(Editor)] protected static extern int deq(ATL.am* pThis, sbyte* psz);
+    [DllImport(Editor)] protected static extern sbyte* dgz(ATL.dv* pThis);
+    [DllImport(Editor)] protected static extern void dhk();
+    [DllImport(Editor)] protected static extern void brl(void* ptr, uint count, uint size);
+    [DllImport(Editor)] protected static extern void bsq(std.dp* pThis, [MarshalAs(UnmanagedType.U1)] bool built, uint newSize);
+    [DllImport(Editor)] protected static extern void bsr(std.dp* pThis, std.dp* right, uint off, uint count);
+    [DllImport(Editor)] protected static extern AFX_MSGMAP* bsi();
+    [DllImport(Editor)] protected static extern AFX_MSGMAP* buv();
+    [DllImport(Editor)] protected static extern int buj(CDialog* pThis, ushort nIDTemplate, CWnd* pParentWnd);
+    [DllImport(Editor)] protected static extern int dhc(CWnd* pThis, int bSaveAndValidate);
+    [DllImport(Editor)] protected static extern void dix(CWinApp* pThis);
+    [DllImport(Editor)] protected static extern int dir(COleControlModule* pThis);
+    [DllImport(Editor)] protected static extern void bwy(ATL.CAtlModule* pThis);
+    [DllImport(Editor)] protected static extern int bxr(ATL.CAtlModule* pThis, uint nResID, int bRegister, ATL._ATL_REGMAP_ENTRY* pMapEntries);
+    [DllImport(Editor)] protected static extern void DDX_TalrelorXmlInt(CDataExchange* pDX, int nIDC, int* value);
+    [DllImport(Editor)] protected static extern void DDX_TalrelorXmlFloat(CDataExchange* pDX, int nIDC, float* value);
+    [DllImport(Editor)] protected static extern int TalrelorXmlEnum__GetCount(TalrelorXmlEnum* pThis);
+    [DllImport(Editor)] protected static extern int TalrelorXmlEnum__GetSel(TalrelorXmlEnum* pThis);
+    [DllImport(Editor)] protected static extern void TalrelorXmlEnum__SetSel(TalrelorXmlEnum* pThis, int nSel);
+    [DllImport(Editor)] protected static extern int TalrelorXmlFloat__Decimals(TalrelorXmlFloat* pThis);
+    [DllImport(Editor)] [return: MarshalAs(UnmanagedType.U1)] protected static extern bool TalrelorXmlFloat__IsDifferent(TalrelorXmlFloat* pThis, float value);
+    [DllImport(Editor)] protected static extern void TalrelorXmlFloat__Set(TalrelorXmlFloat* pThis, float value);
+    [DllImport(Editor)] protected static extern _bstr_t* W2475XmlMethod__GetCurve(W2475XmlMethod* pThis);
+    [DllImport(Editor)] protected static extern int CEventGrid__ConvertSelect(CEventGrid* pThis, ATL.CStringA* sChannel);
+    [DllImport(Editor)] protected static extern AFX_MSGMAP* CEventPage__GetThisMessageMap();
+    [DllImport(Editor)] protected static extern void CEventPage__CmdLoadCognex(int pCmd);
+    [DllImport(Editor)] protected static extern void CEventCmd__SetEnabled(int pCmd, [MarshalAs(UnmanagedType.U1)] bool bEnabled);
+    [DllImport(Editor)] protected static extern AFX_MSGMAP* CMethodEditDlg__GetThisMessageMap();
+    [DllImport(Editor)] protected static extern void CMethodEditDlg__SetModified(CMethodEditDlg* pThis, int bModified);
+    [DllImport(Editor)] protected static extern void CMethodEditDlg__UpdateControl(CMethodEditDlg* pThis, uint id);
+    [DllImport(Editor)] protected static extern void CMethodEditDlg__SetFlowRateCurve(CWnd* pThis);
+    [DllImport(Editor)] [return: MarshalAs(UnmanagedType.U1)] protected static extern bool CMethodEditDlg__ApplyMode(CMethodEditDlg* pThis, int nMode);
+    [DllImport(Editor)] protected static extern void CMethodEditDlg__RefreshData(CMethodEditDlg* pThis);
+    [DllImport(Editor)] protected static extern AFX_MSGMAP* CModeControlDlg__GetThisMessageMap();
+}
