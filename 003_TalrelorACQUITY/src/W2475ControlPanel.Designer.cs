@@ -195,6 +195,7 @@ namespace Talrelor.ACQUITY
 
         public void ServerDoesNotSupportRemoting()
         {
+            serverSupportsRemoting = false;
         }
 
         public void SetConfig( string id )

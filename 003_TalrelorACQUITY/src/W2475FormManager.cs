@@ -154,6 +154,7 @@ namespace Talrelor.ACQUITY
                 
                 if (iRemoteFLR != null)
 					iRemoteFLR.ProductName = TopFormNodeName;
+                if (iRemoteFLR != null) new FLRGlobals(iRemoteFLR);
 
                 // An id of the form "family#serial" keeps everything after the first '#' as the
                 // serial; a leading '#' (index 0) or no '#' leaves the serial empty.

@@ -2,7 +2,6 @@
 // console client.
 using System;
 using System.Diagnostics;
-using System.IO;
 using System.Reflection;
 using Talrelor.ACQUITY.Remote;
 
@@ -12,7 +11,7 @@ namespace Talrelor.ACQUITY
     {
         /// <summary>
         /// The console client program: the one named by the environment variable W2475_CONSOLE_CLIENT,
-        /// else ACQUITYConsole.exe beside the entry assembly.
+        /// else the program that runs (the console host itself).
         /// </summary>
         public static string ConsoleClientPath
         {
@@ -20,7 +19,7 @@ namespace Talrelor.ACQUITY
             {
                 string path = Environment.GetEnvironmentVariable("W2475_CONSOLE_CLIENT");
                 if (string.IsNullOrEmpty(path))
-                    path = Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), "ACQUITYConsole.exe");
+                    path = Assembly.GetEntryAssembly().Location;
                 return path;
             }
         }
