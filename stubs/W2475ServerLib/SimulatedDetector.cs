@@ -345,17 +345,16 @@ namespace W2475ServerLib
             return emissionUnits ? raw * 1000 * UnitsFactor : raw * 0.5;
         }
 
-        /// <summary>Raw signal of a channel at the present gain, before auto-zero.</summary>
+        /// <summary>Raw signal of a channel at the present gain, before auto-zero; a channel without an excitation wavelength is off.</summary>
         public double ChannelRaw(int channel)
-        {
-            return Light(Excitation[channel], Emission[channel], true) * Gain + Noise(Gain);
-        }
-
-        /// <summary>Signal of a channel after auto-zero; a channel without an excitation wavelength is off.</summary>
-        public double ChannelSignal(int channel)
         {
             if (Excitation[channel] <= 0)
                 return 0;
+            return Light(Excitation[channel], Emission[channel], true) * Gain + Noise(Gain);
+        }
+
+        public double ChannelSignal(int channel)
+        {
             return Output(ChannelRaw(channel) - ZeroOffset[channel], EmissionUnits);
         }
 
