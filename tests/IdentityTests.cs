@@ -10,6 +10,7 @@ namespace W2475.Tests
         {
             IdentityInfo info = Identity.Info();
             Assert.Equal("W2475", info.InstrumentType);
+            Assert.Equal("FLRScanWavelengths", info.GetXmlTypeEntityBySibling("RootElement", "SampleScanResults", "Class"));
         }
     }
 }
