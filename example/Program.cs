@@ -31,7 +31,10 @@ namespace W2475Example
     /// <summary>The console's main window: navigator, system toolbar, system page and the plug-in's pages.</summary>
     internal class ConsoleForm : Form, IParentForm
     {
-        private readonly W2475FormManager formManager = new W2475FormManager();
+        // The console knows the plug-in by the interfaces it implements.
+        private readonly IFormManager formManager;
+        private readonly IStartup startup;
+        private readonly IStartupFormManager startupManager;
         private readonly ConsoleToolBar toolBar = new ConsoleToolBar();
         private readonly ConsoleTreeView navigator = new ConsoleTreeView();
         private readonly Form systemPage = new Form();
@@ -46,9 +49,13 @@ namespace W2475Example
             Size = new Size(1100, 760);
             IsMdiContainer = true;
 
-            formManager.ConsoleArguments = consoleArgs;
+            W2475FormManager plugin = new W2475FormManager();
+            formManager = plugin;
+            startup = plugin;
+            startupManager = plugin;
+            ((IConsoleArguments)plugin).ConsoleArguments = consoleArgs;
             formManager.UseLongName = true;
-            formManager.Log = new MessageLog();
+            startup.Log = new MessageLog();
             formManager.Initialize(id, this, ShowSystem, null);
 
             formManager.SetSystemToolBar(toolBar);
@@ -70,14 +77,14 @@ namespace W2475Example
             page.SetFlowBreak(page.Controls[page.Controls.Count - 1], true);
 
             // Startup settings: restored on start, then the buttons of the startup dialog.
-            formManager.RestoreSettings();
-            page.Controls.Add(formManager.EquilControl);
-            AddButton(page, "Restore", formManager.RestoreSettings);
-            AddButton(page, "Defaults", formManager.DefaultSettings);
-            AddButton(page, "Nano defaults", formManager.DefaultNanoSettings);
-            AddButton(page, "Store", formManager.StoreSettings);
-            AddButton(page, "Run startup", () => formManager.RunStartup());
-            AddButton(page, "Interrupt", formManager.InterruptStartup);
+            startupManager.RestoreSettings();
+            page.Controls.Add(startup.EquilControl);
+            AddButton(page, "Restore", startupManager.RestoreSettings);
+            AddButton(page, "Defaults", startupManager.DefaultSettings);
+            AddButton(page, "Nano defaults", startupManager.DefaultNanoSettings);
+            AddButton(page, "Store", startupManager.StoreSettings);
+            AddButton(page, "Run startup", () => startupManager.RunStartup());
+            AddButton(page, "Interrupt", startupManager.InterruptStartup);
             page.SetFlowBreak(page.Controls[page.Controls.Count - 1], true);
 
             logList.Size = new Size(820, 200);
@@ -118,7 +125,7 @@ namespace W2475Example
         {
             logList.BeginUpdate();
             logList.Items.Clear();
-            logList.Items.AddRange(formManager.Log.Messages);
+            logList.Items.AddRange(startup.Log.Messages);
             if (File.Exists(LogWriter.DiagnosticLogPath))
             {
                 XmlDocument log = new XmlDocument();
