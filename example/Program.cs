@@ -59,9 +59,9 @@ namespace W2475Example
             formManager.Initialize(id, this, ShowSystem, null);
 
             formManager.SetSystemToolBar(toolBar);
-            TreeNode systemNode = new TreeNode(systemName);
-            systemNode.Nodes.Add(formManager.GetSubSystemNavigatorNode(id));
-            navigator.Nodes.Add(systemNode);
+            // The system node, then the detector's node and its child, by whose paths the plug-in registers.
+            navigator.Nodes.Add(systemName).Name = systemName;
+            navigator.Nodes.Add(formManager.GetSubSystemNavigatorNode(id));
             navigator.SetCallback(systemName, () => ShowSystem(this, EventArgs.Empty));
             formManager.RegisterCallbacks(navigator);
             navigator.ExpandAll();

@@ -152,15 +152,16 @@ namespace Talrelor.ACQUITY
                 if (iinst != null)
                     iRemoteFLR = iinst as IRemoteFLR;
                 
-                if (iRemoteFLR != null)
-					iRemoteFLR.ProductName = TopFormNodeName;
-                if (iRemoteFLR != null) new FLRGlobals(iRemoteFLR);
 
                 // An id of the form "family#serial" keeps everything after the first '#' as the
                 // serial; a leading '#' (index 0) or no '#' leaves the serial empty.
                 int index = instrumentId.IndexOf("#");
                 if (index > 0)
                     serialNumber = instrumentId.Remove(0, index + 1);
+
+                if (iRemoteFLR != null)
+					iRemoteFLR.ProductName = TopFormNodeName;
+                if (iRemoteFLR != null) new FLRGlobals(iRemoteFLR);
             }
             catch (Exception e)
             {
