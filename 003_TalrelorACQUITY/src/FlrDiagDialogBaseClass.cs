@@ -302,7 +302,7 @@ namespace Talrelor.ACQUITY
 								string resultString = "";
 								bool isWhite;
 								GetResults(out resultString, out isWhite);
-								if ((resultString != null) || (resultString != ""))
+								if ((resultString != null) && (resultString != ""))
 								{
 									// Only parsed as XML when GetResults sets its second out; the
 									// log step runs either way.
