@@ -29,7 +29,7 @@ namespace W2475.Tests
             string id = "W2475#T" + (++count).ToString("0000");
             RemoteW2475 remote = new RemoteW2475(null, id);
             InstrumentServer.Publish(id, remote);
-            WaitFor(() => remote.StatusXml.Length > 0);
+            WaitFor(() => remote.StatusState.Length > 0);
             return remote;
         }
 
