@@ -6,46 +6,6 @@ using Xunit;
 
 namespace W2475.Tests
 {
-    internal static partial class TestHost
-    {
-        /// <summary>
-        /// Raises the form's Activated as the window system does when the form gets the user's
-        /// attention (Mono under Xvfb, with no window manager, never activates a window).
-        /// </summary>
-        public static void RaiseActivated(Form form)
-        {
-            // Reflection: OnActivated is protected and no public path activates a window here.
-            typeof(Form).GetMethod("OnActivated", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
-                .Invoke(form, new object[] { EventArgs.Empty });
-        }
-
-        /// <summary>
-        /// Once the next modal dialog is open (and activated), does what the user does in it; a dialog
-        /// that the user's clicks left open is ended with Abort, so that a test fails instead of hanging.
-        /// </summary>
-        public static void WhenDialogOpens(Action<Form> act)
-        {
-            Timer timer = new Timer();
-            timer.Interval = 100;
-            timer.Tick += delegate
-            {
-                foreach (Form form in Application.OpenForms)
-                {
-                    if (form.Modal)
-                    {
-                        timer.Stop();
-                        RaiseActivated(form);
-                        act(form);
-                        if (form.DialogResult == DialogResult.None)
-                            form.DialogResult = DialogResult.Abort;
-                        return;
-                    }
-                }
-            };
-            timer.Start();
-        }
-    }
-
     // FLRFilterPositionForm shown modally, as the detector's top page opens it.
     public class FilterPositionFormTests
     {

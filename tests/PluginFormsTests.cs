@@ -90,22 +90,20 @@ namespace W2475.Tests
         }
 
         [Fact]
-        public void SchematicFollowsTheDetectorOnItsTimer()
+        public void SchematicShowsTheDetectorsStatusAndFollowsItsFilterPosition()
         {
             using (PluginParentForm parent = new PluginParentForm())
             {
                 parent.WaitIdle();
-                parent.Remote.SetLamp(true);
                 parent.Manager.ShowForm(S("InteractiveDisplayName"));
                 FLRSchematicForm page = parent.Page<FLRSchematicForm>();
-                Func<string> lamp = LabelText(page, S("Status_Lamp"));
-                Assert.Equal(S("Status_Lamp") + " " + PluginParentForm.Ics("tLampState", "LampOn_3"), lamp());
+                Control status = page.Controls.OfType<FLRStatusControl>().Single();
+                Assert.Equal(S("Status_State") + " " + PluginParentForm.Ics("tSystemState", "SystemStateIdle_1"), LabelText(status, S("Status_State"))());
 
-                parent.Remote.SetLamp(false);
-                TestHost.WaitFor(() => lamp() == S("Status_Lamp") + " " + PluginParentForm.Ics("tLampState", "LampOff_0"), 3000);
-                Assert.Equal(S("Status_State") + " " + PluginParentForm.Ics("tSystemState", "SystemStateIdle_1"), LabelText(page, S("Status_State"))());
-                Assert.Equal(string.Format(S("Schematic_Excitation"), "350"), LabelText(page, S("Schematic_Excitation").Split('{')[0])());
-                Assert.Equal(S("Schematic_FilterPosition") + " " + parent.Remote.FilterPositionText, LabelText(page, S("Schematic_FilterPosition"))());
+                Func<string> filter = LabelText(page, S("Schematic_FilterPosition"));
+                parent.Remote.FilterPosition = FLRFilterPosition.Erbium;
+                string erbium = S("Schematic_FilterPosition") + " " + PluginParentForm.Ics("tFilterPosition", "FilterPositionErbium_2");
+                TestHost.WaitFor(() => filter() == erbium, 3000);
             }
         }
 
