@@ -17,23 +17,6 @@ namespace W2475.Tests
             return PluginParentForm.S(name);
         }
 
-        /// <summary>Does to the next modal dialog what a person would: act gets it once it is open.</summary>
-        private static void OnNextDialog(Action<Form> act)
-        {
-            Timer timer = new Timer();
-            timer.Interval = 100;
-            timer.Tick += delegate
-            {
-                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
-                if (dialog != null)
-                {
-                    timer.Stop();
-                    act(dialog);
-                }
-            };
-            timer.Start();
-        }
-
         /// <summary>In the filter position dialog: the position checked, then picks one and clicks OK.</summary>
         private static FLRFilterPosition Choose(Form dialog, FLRFilterPosition position)
         {
@@ -63,7 +46,7 @@ namespace W2475.Tests
                 // Not Shutter: the dialog's first radio button, which takes the focus and so the check.
                 parent.Remote.FilterPosition = FLRFilterPosition.Order;
                 FLRFilterPosition shown = FLRFilterPosition.None;
-                OnNextDialog(dialog => shown = Choose(dialog, FLRFilterPosition.Erbium));
+                TestHost.WhenDialogOpens(dialog => shown = Choose(dialog, FLRFilterPosition.Erbium));
                 button.PerformClick();
                 Assert.Equal(FLRFilterPosition.Order, shown);
                 Assert.Equal(FLRFilterPosition.Erbium, parent.Remote.FilterPosition);
@@ -73,6 +56,30 @@ namespace W2475.Tests
             // Without a detector the dialogs stay closed.
             using (W2475TopForm bare = new W2475TopForm(null))
                 Assert.All(bare.Controls.OfType<Button>(), b => Assert.False(b.Enabled));
+        }
+
+        [Fact]
+        public void TopPageScanWavelengthsRunsAScanOnTheDetector()
+        {
+            using (PluginParentForm parent = new PluginParentForm())
+            {
+                parent.WaitIdle();
+                parent.Remote.SetLamp(true);
+                parent.Manager.ShowForm(parent.Manager.TopFormNodeName);
+                Button button = parent.Page<W2475TopForm>().Controls.OfType<Button>().Single(b => b.Text == S("TopForm_ScanWavelengths"));
+
+                string function = null;
+                TestHost.WhenDialogOpens(dialog =>
+                {
+                    Button start = (Button)dialog.Controls.Find("startScanButton", true).Single();
+                    TestHost.WaitFor(() => start.Enabled);
+                    start.PerformClick();
+                    function = parent.Remote.Function;
+                    dialog.Close();
+                });
+                button.PerformClick();
+                Assert.Equal(PluginParentForm.Ics("tFunction", "Fid_LcSampleScan_1006"), function);
+            }
         }
 
         [Fact]
