@@ -98,7 +98,8 @@ namespace W2475.Tests
                 Find<TextBox>(dialog, "startWavelen").Text = "380";
                 Find<TextBox>(dialog, "endWavelen").Text = "460";
                 Find<TextBox>(dialog, "scanRate").Text = "80";
-                RunScan(dialog);
+                Size collapsed = dialog.Size;
+                TestHost.WindowManagerAnswersAfter(() => RunScan(dialog));
 
                 Assert.Equal(Str("DiagBase_Start"), Find<Button>(dialog, "startScanButton").Text);
                 Assert.True(PlottedPixels(dialog) > 50);
@@ -110,7 +111,8 @@ namespace W2475.Tests
                 doc.LoadXml(results);
                 int peaks = int.Parse(doc.DocumentElement["NumberOfPeaks"].InnerText);
                 ListView peakList = Find<ListView>(dialog, "peakList");
-                Assert.True(peaks > 0);
+                // One peak a band: the water Raman line near 417 nm and the sample's band near 450 nm.
+                Assert.Equal(2, peaks);
                 Assert.Equal(peaks, peakList.Items.Count);
                 Assert.Equal(doc.DocumentElement["Peak1Wavelen"].InnerText, peakList.Items[0].SubItems[0].Text);
                 Assert.Equal(doc.DocumentElement["Peak1Absorb"].InnerText, peakList.Items[0].SubItems[1].Text);
@@ -120,8 +122,9 @@ namespace W2475.Tests
                 Assert.Equal(Ics("tFunction", "Fid_LcSampleScan_1006"), entry.GetAttribute("Function"));
                 Assert.Equal(results, entry.InnerText);
 
-                // Results arriving expand the dialog and enable printing.
+                // Results arriving expand the dialog (as large as the window manager let it be) and enable printing.
                 Assert.Equal(Str("CollapseResults"), Find<Button>(dialog, "resultsButton").Text);
+                Assert.Equal((int)(collapsed.Height * 2.1), dialog.Height);
                 Assert.True(Find<Button>(dialog, "printButton").Enabled);
             }
         }
@@ -290,12 +293,13 @@ namespace W2475.Tests
                 Size collapsed = dialog.Size;
                 Assert.Equal(collapsed, dialog.MaximumSize);
 
-                results.PerformClick();
+                // Heights as the window manager left them.
+                TestHost.WindowManagerAnswersAfter(results.PerformClick);
                 Assert.Equal((int)(collapsed.Height * 2.1), dialog.Height);
                 Assert.Equal(Str("CollapseResults"), results.Text);
                 Assert.Equal(Size.Empty, dialog.MaximumSize);
 
-                results.PerformClick();
+                TestHost.WindowManagerAnswersAfter(results.PerformClick);
                 Assert.Equal(collapsed.Height, dialog.Height);
                 Assert.Equal(Str("ExpandResults"), results.Text);
                 Assert.Equal(collapsed, dialog.MaximumSize);

@@ -47,6 +47,29 @@ namespace W2475.Tests
         }
 
         /// <summary>
+        /// Once the window manager (tests/run starts it, as the README's start does) has answered what
+        /// was asked before, holds it while the action runs and its window requests are sent, so that it
+        /// answers them all afterwards, as a busy one does; then pumps the UI messages until its answers arrived.
+        /// </summary>
+        public static void WindowManagerAnswersAfter(Action act)
+        {
+            string pid = Environment.GetEnvironmentVariable("WINDOW_MANAGER_PID") ?? throw new InvalidOperationException("no WINDOW_MANAGER_PID: run tests/run");
+            Action settle = () => { Stopwatch watch = Stopwatch.StartNew(); WaitFor(() => watch.ElapsedMilliseconds >= 500); };
+            settle();
+            Process.Start("kill", "-STOP " + pid).WaitForExit();
+            try
+            {
+                act();
+                settle();
+            }
+            finally
+            {
+                Process.Start("kill", "-CONT " + pid).WaitForExit();
+            }
+            settle();
+        }
+
+        /// <summary>
         /// Answers the next modal dialog that opens with the given result (as a person would click it),
         /// and returns the text of that dialog's window.
         /// </summary>
@@ -59,7 +82,7 @@ namespace W2475.Tests
 
         /// <summary>
         /// Raises the form's Activated as the window system does when the form gets the user's
-        /// attention (Mono under Xvfb, with no window manager, never activates a window).
+        /// attention, at once (the window manager's own activation comes when it gets to it).
         /// </summary>
         public static void RaiseActivated(Form form)
         {

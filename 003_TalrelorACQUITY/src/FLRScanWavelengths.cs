@@ -1275,10 +1275,10 @@ namespace Talrelor.ACQUITY
 			if (bShowResults) 
 			{
 				this.heightShowResults = (int)((double)this.heightHideResults * (double)2.1);
+				this.MaximumSize = new Size(0,0);
 				this.Height = this.heightShowResults;
 				this.resultsButton.Text = Resources.GetString("CollapseResults");
 				this.MinimumSize = new Size(widthHideResults,heightShowResults);
-				this.MaximumSize = new Size(0,0);
 			}
 			else
 			{

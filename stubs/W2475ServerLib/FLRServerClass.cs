@@ -296,9 +296,14 @@ namespace W2475ServerLib
                         max = Math.Max(max, value);
                     // Above 5 % of the highest point and well above the noise.
                     double threshold = Math.Max(0.05 * max, d.Output(0.004 * scan.Gain, units));
+                    // A peak is the highest point within 5 nm (5 points) on each side, so that the noise on
+                    // one band's top gives one peak.
                     for (int i = 1; i < v.Count - 1; i++)
                     {
-                        if (v[i] > v[i - 1] && v[i] >= v[i + 1] && v[i] > threshold)
+                        bool highest = v[i] > threshold;
+                        for (int j = Math.Max(0, i - 5); highest && j <= Math.Min(v.Count - 1, i + 5); j++)
+                            highest = j < i ? v[i] > v[j] : v[i] >= v[j];
+                        if (highest)
                             peaks.Add(i);
                     }
                     peaks.Sort((a, b) => v[b].CompareTo(v[a]));
