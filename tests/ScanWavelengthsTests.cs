@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Linq;
 using System.Resources;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
 using Talrelor.ACQUITY;
@@ -280,6 +281,57 @@ namespace W2475.Tests
                 Assert.Equal(caption, shown());
                 Assert.Equal(0, scanGrating.SelectedIndex);
                 Assert.Equal(310f, startWl.Value);
+            }
+        }
+
+        private static string Run(string tool, string arguments)
+        {
+            ProcessStartInfo start = new ProcessStartInfo(tool, arguments) { UseShellExecute = false, RedirectStandardOutput = true };
+            using (Process process = Process.Start(start))
+                return process.StandardOutput.ReadToEnd();
+        }
+
+        [Fact]
+        public void PrintAfterASampleScanGivesOneLandscapePageWithRangeRateAndPeaks()
+        {
+            RemoteW2475 remote;
+            using (FLRScanWavelengths dialog = Open(out remote, true))
+            {
+                Find<TextBox>(dialog, "startWavelen").Text = "380";
+                Find<TextBox>(dialog, "endWavelen").Text = "460";
+                Find<TextBox>(dialog, "scanRate").Text = "80";
+                RunScan(dialog);
+
+                // The printer stand-in (tests/pdf-printer) writes each printout as a PDF into ~/PDF.
+                string folder = System.IO.Path.Combine(Environment.GetEnvironmentVariable("HOME"), "PDF");
+                Func<string[]> printed = () => System.IO.Directory.Exists(folder) ? System.IO.Directory.GetFiles(folder, "*.pdf") : new string[0];
+                string[] before = printed();
+                TestHost.WhenDialogOpens(printDialog => ((Button)printDialog.AcceptButton).PerformClick());
+                Find<Button>(dialog, "printButton").PerformClick();
+                string pdf = null, info = "";
+                TestHost.WaitFor(() => (pdf = printed().Except(before).FirstOrDefault()) != null
+                    && (info = Run("pdfinfo", "\"" + pdf + "\"")).Contains("Pages:"), 30000);
+
+                Assert.Matches(@"Pages:\s+1\n", info);
+                Match size = Regex.Match(info, @"Page size:\s+([\d.]+) x ([\d.]+)");
+                Assert.True(double.Parse(size.Groups[1].Value) > double.Parse(size.Groups[2].Value));
+                // The whole plot on the page, below the text (the plot is the page's one image).
+                Match plot = Regex.Match(Run("pdftocairo", "-svg \"" + pdf + "\" -"),
+                    @"<image [^>]*height=""([\d.]+)""[\s\S]*?#image\d+"" transform=""matrix\([\d.]+,0,0,([\d.]+),[\d.]+,([\d.]+)\)");
+                double top = double.Parse(plot.Groups[3].Value), bottom = top + double.Parse(plot.Groups[1].Value) * double.Parse(plot.Groups[2].Value);
+                double textBottom = Regex.Matches(Run("pdftotext", "-bbox \"" + pdf + "\" -"), @"yMax=""([\d.]+)""").Cast<Match>().Max(m => double.Parse(m.Groups[1].Value));
+                Assert.True(top >= textBottom && bottom <= double.Parse(size.Groups[2].Value), top + " to " + bottom + " below " + textBottom);
+                string text = Run("pdftotext", "\"" + pdf + "\" -");
+                Assert.Contains(string.Format(Str("ScanWavelengths_Title"), Ics("tFunction", "Fid_LcSampleScan_1006")).Trim(), text);
+                Assert.Contains(string.Format(Str("ScanWavelengths_Range"), 380f, 460f, 80f).Trim(), text);
+                string results;
+                remote.GetSampleScanResults(out results);
+                XmlDocument doc = new XmlDocument();
+                doc.LoadXml(results);
+                XmlElement root = doc.DocumentElement;
+                for (int p = 1; p <= int.Parse(root["NumberOfPeaks"].InnerText); p++)
+                    Assert.Contains(string.Format(Str("ScanWavelengths_Peak"), p) + string.Format(Str("ScanWavelengths_Wavelength"),
+                        root["Peak" + p + "Wavelen"].InnerText, root["Peak" + p + "Absorb"].InnerText, root["SignalUnits"].InnerText).Trim(), text);
             }
         }
 

@@ -42,7 +42,7 @@ namespace Talrelor.ACQUITY
                 items.Add(new Item { Text = line });
         }
 
-        /// <summary>Adds an image; fitToWidth scales it to the page width.</summary>
+        /// <summary>Adds an image; fitToWidth scales it to the page width, as far as the height left on the page allows.</summary>
         public void AddImage(Image image, bool fitToWidth)
         {
             items.Add(new Item { Image = image, FitToWidth = fitToWidth });
@@ -58,7 +58,11 @@ namespace Talrelor.ACQUITY
         {
             base.OnPrintPage(e);
             Graphics g = e.Graphics;
+            // Laid out in points (the margins come in hundredths of an inch): Mono places printed text
+            // in points whatever the page unit, and images in the page unit.
+            g.PageUnit = GraphicsUnit.Point;
             RectangleF area = e.MarginBounds;
+            area = new RectangleF(area.X * 0.72f, area.Y * 0.72f, area.Width * 0.72f, area.Height * 0.72f);
             float y = area.Top;
 
             if (next == 0)
@@ -80,21 +84,18 @@ namespace Talrelor.ACQUITY
                     float h = textFont.GetHeight(g);
                     if (y + h > area.Bottom && y > area.Top)
                         break;
-                    g.DrawString(item.Text, textFont, Brushes.Black, new RectangleF(area.Left, y, area.Width, h));
+                    g.DrawString(item.Text, textFont, Brushes.Black, area.Left, y);
                     y += h;
                 }
                 else
                 {
+                    // Scaled to the page width (fitToWidth) or down to it, and down to the height left on the page.
                     float w = item.Image.Width, h = item.Image.Height;
-                    if (item.FitToWidth || w > area.Width)
-                    {
-                        h = h * area.Width / w;
-                        w = area.Width;
-                    }
-                    if (y + h > area.Bottom && y > area.Top)
+                    float scale = Math.Min(item.FitToWidth ? area.Width / w : Math.Min(1, area.Width / w), (area.Bottom - y) / h);
+                    if (scale <= 0 && y > area.Top)
                         break;
-                    g.DrawImage(item.Image, area.Left, y, w, h);
-                    y += h;
+                    g.DrawImage(item.Image, area.Left, y, w * scale, h * scale);
+                    y += h * scale;
                 }
                 next++;
             }
