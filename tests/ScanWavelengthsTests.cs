@@ -45,12 +45,6 @@ namespace W2475.Tests
             return dialog;
         }
 
-        private static void Pump(int milliseconds)
-        {
-            Stopwatch watch = Stopwatch.StartNew();
-            TestHost.WaitFor(() => watch.ElapsedMilliseconds >= milliseconds);
-        }
-
         /// <summary>Clicks Start and waits until the scan ends (the fields are enabled again).</summary>
         private static void RunScan(FLRScanWavelengths dialog)
         {
@@ -188,7 +182,7 @@ namespace W2475.Tests
                 // The detector busy with another function: the user is told, the dialog stays as it was.
                 Find<TextBox>(dialog, "endWavelen").Text = "475";
                 remote.PerformSampleScan(375, 900, 30, true, 365, 1, true);
-                Pump(1500);
+                TestHost.Pump(1500);
                 Func<string> busy = TestHost.AnswerNextDialog(DialogResult.OK);
                 start.PerformClick();
                 Assert.Equal(Str("ErrorCaption"), busy());

@@ -46,6 +46,13 @@ namespace W2475.Tests
             }
         }
 
+        /// <summary>Pumps the UI messages for that long.</summary>
+        public static void Pump(int milliseconds)
+        {
+            Stopwatch watch = Stopwatch.StartNew();
+            WaitFor(() => watch.ElapsedMilliseconds >= milliseconds);
+        }
+
         /// <summary>
         /// Once the window manager (tests/run starts it, as the README's start does) has answered what
         /// was asked before, holds it while the action runs and its window requests are sent, so that it
@@ -54,19 +61,18 @@ namespace W2475.Tests
         public static void WindowManagerAnswersAfter(Action act)
         {
             string pid = Environment.GetEnvironmentVariable("WINDOW_MANAGER_PID") ?? throw new InvalidOperationException("no WINDOW_MANAGER_PID: run tests/run");
-            Action settle = () => { Stopwatch watch = Stopwatch.StartNew(); WaitFor(() => watch.ElapsedMilliseconds >= 500); };
-            settle();
+            Pump(500);
             Process.Start("kill", "-STOP " + pid).WaitForExit();
             try
             {
                 act();
-                settle();
+                Pump(500);
             }
             finally
             {
                 Process.Start("kill", "-CONT " + pid).WaitForExit();
             }
-            settle();
+            Pump(500);
         }
 
         /// <summary>
