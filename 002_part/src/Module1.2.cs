@@ -329,7 +329,8 @@ internal partial class Module1
 
             if (*(int*)((nint)this_ptr + 904 + 32) == 0)
             {
-                return 1;
+                m_bInProcess = false;
+                return CDialog__PreTranslateMessage((CDialog*)this_ptr, pMsg);
             }
 
             HWND__* hwndToolTip = (HWND__*)*(int*)((nint)this_ptr + 904 + 32);
@@ -341,8 +342,9 @@ internal partial class Module1
             m_bInProcess = false;
         }
 
-        // The result is always 1, which tells the message loop the message was handled.
-        return 1;
+        // The dialog's own translation decides whether the message was handled, so it is still
+        // dispatched when it was not.
+        return CDialog__PreTranslateMessage((CDialog*)this_ptr, pMsg);
     }
 
     internal static unsafe int CMethodEditDlg__OnNcLButtonDown(CMethodEditDlg* this_ptr, uint nHitTest, int lParam)
@@ -720,6 +722,13 @@ internal partial class Module1
     [System.Runtime.CompilerServices.SpecialName]
     internal static unsafe ATL.CComBSTR* ATL__CComBSTR__op_Assign(ATL.CComBSTR* this_ptr, ATL.CComBSTR* src)
     {
+        // The old string is freed first; when both hold the same string nothing is done.
+        if (*(int*)this_ptr == *(int*)src)
+        {
+            return this_ptr;
+        }
+
+        SysFreeString((char*)*(int*)this_ptr);
         *(int*)this_ptr = (int)ATL__CComBSTR__Copy(src);
 
         // A null result is only an error when the source held a string, since copying a null BSTR
@@ -738,6 +747,13 @@ internal partial class Module1
     [System.Runtime.CompilerServices.SpecialName]
     internal static unsafe ATL.CComVariant* ATL__CComVariant__op_Assign(ATL.CComVariant* this_ptr, ATL.CComVariant* varSrc)
     {
+        // Assigning a variant to itself keeps its value; otherwise the old contents are cleared.
+        if (this_ptr == varSrc)
+        {
+            return this_ptr;
+        }
+
+        VariantClear((tagVARIANT*)this_ptr);
         *(short*)this_ptr = 0;
 
         int hr = VariantCopy((tagVARIANT*)this_ptr, (tagVARIANT*)varSrc);
@@ -811,6 +827,17 @@ internal partial class Module1
     [System.Runtime.CompilerServices.SpecialName]
     internal static unsafe ATL.CHandle* ATL__CHandle__op_Assign(ATL.CHandle* this_ptr, ATL.CHandle* h)
     {
+        // A handle moved onto itself stays; an open handle in the target is closed first.
+        if (this_ptr == h)
+        {
+            return this_ptr;
+        }
+
+        if (*(int*)this_ptr != 0)
+        {
+            CloseHandle((void*)*(int*)this_ptr);
+        }
+
         *(int*)this_ptr = 0;
 
         int temp_h = *(int*)h;
@@ -845,9 +872,19 @@ internal partial class Module1
     [System.Runtime.CompilerServices.SpecialName]
     internal static unsafe ATL.CRegKey* CRegKey__op_Assign(ATL.CRegKey* this_ptr, ATL.CRegKey* key)
     {
+        // A move onto the same key does nothing; an open key in the target is closed first.
+        if (*(int*)this_ptr == *(int*)key)
+        {
+            return this_ptr;
+        }
+
+        if (*(int*)this_ptr != 0)
+        {
+            RegCloseKey((void*)*(int*)this_ptr);
+        }
+
         *(int*)this_ptr = 0;
-        // All three fields are captured before the source is cleared. This keeps the move correct
-        // even when both references point to the same key.
+        // All three fields are captured before the source is cleared.
         uint samWOW64 = (uint)*(int*)((nint)key + 4);
         int tempTransactionManager = *(int*)((nint)key + 8);
         int temp_hKey = *(int*)key;

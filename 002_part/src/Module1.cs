@@ -1104,7 +1104,7 @@ internal partial class Module1 : Native
 	internal unsafe static int ComboGetCount(CComboBox* h)
 	{
 		HWND__* hWnd = (HWND__*)*(int*)((byte*)h + 32);
-		int result = SendMessageA(hWnd, 327u, 0u, 0);
+		int result = SendMessageA(hWnd, 326u, 0u, 0);
 		return result;
 	}
 

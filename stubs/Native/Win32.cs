@@ -1,4 +1,4 @@
-// Stand-in for the Win32 API (user32, kernel32, oleaut32) that part 002 calls: declarations only, the native layer cannot run on these machines.
+// Stand-in for the Win32 API (user32, kernel32, advapi32, oleaut32) that part 002 calls: declarations only, the native layer cannot run on these machines.
 using System.Runtime.InteropServices;
 
 public struct HWND__ { }
@@ -15,7 +15,7 @@ public struct IUnknown { }
 
 public unsafe partial class Native
 {
-    const string User32 = "user32.dll", Kernel32 = "kernel32.dll", OleAut32 = "oleaut32.dll";
+    const string User32 = "user32.dll", Kernel32 = "kernel32.dll", AdvApi32 = "advapi32.dll", OleAut32 = "oleaut32.dll";
 
     [DllImport(User32)] protected static extern int EnableWindow(int hWnd, int bEnable);
     [DllImport(User32)] protected static extern int ModifyMenuA(int hMnu, uint uPosition, uint uFlags, uint uIDNewItem, sbyte* lpNewItem);
@@ -39,7 +39,10 @@ public unsafe partial class Native
     [DllImport(Kernel32)] protected static extern void* HeapAlloc(void* hHeap, uint dwFlags, uint dwBytes);
     [DllImport(Kernel32)] protected static extern int HeapFree(void* hHeap, uint dwFlags, void* lpMem);
     [DllImport(Kernel32)] protected static extern uint HeapSize(void* hHeap, uint dwFlags, void* lpMem);
+    [DllImport(Kernel32)] protected static extern int CloseHandle(void* hObject);
     [DllImport(Kernel32)] protected static extern void RaiseException(uint dwExceptionCode, uint dwExceptionFlags, uint nNumberOfArguments, uint* lpArguments);
+
+    [DllImport(AdvApi32)] protected static extern int RegCloseKey(void* hKey);
 
     [DllImport(OleAut32)] protected static extern char* SysAllocString(char* psz);
     [DllImport(OleAut32)] protected static extern char* SysAllocStringByteLen(int psz, uint len);
@@ -47,5 +50,6 @@ public unsafe partial class Native
     [DllImport(OleAut32)] protected static extern void SysFreeString(int bstrString);
     [DllImport(OleAut32)] protected static extern void SysFreeString(char* bstrString);
     [DllImport(OleAut32)] protected static extern void VariantInit(tagVARIANT* pvarg);
+    [DllImport(OleAut32)] protected static extern int VariantClear(tagVARIANT* pvarg);
     [DllImport(OleAut32)] protected static extern int VariantCopy(tagVARIANT* pvargDest, tagVARIANT* pvargSrc);
 }
