@@ -83,7 +83,7 @@ namespace Talrelor.ACQUITY
             object temp,
             string id)
         {
-            // Any failure is swallowed, so the constructor always returns. A failed start leaves
+            // Any failure is logged, so the constructor always returns. A failed start leaves
             // isInitialized false and the interface fields possibly null.
             try
             {
@@ -115,8 +115,9 @@ namespace Talrelor.ACQUITY
                     }
                 }
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                TraceLog.WriteException(ex,"Error in RemoteFLR.Initialize");
             }
         }
 
