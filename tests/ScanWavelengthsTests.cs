@@ -155,6 +155,30 @@ namespace W2475.Tests
         }
 
         [Fact]
+        public void ADialogWithoutStateLabelOrCounterStillStartsAndEndsItsScan()
+        {
+            RemoteW2475 remote;
+            using (FLRScanWavelengths dialog = Open(out remote, true))
+            {
+                dialog.FunctionStateLabel = null;
+                dialog.RuntimeCounter = null;
+                Func<string> trace = () => System.IO.File.Exists(TraceLog.FilePath) ? System.IO.File.ReadAllText(TraceLog.FilePath) : "";
+                int traced = trace().Length;
+                Find<RadioButton>(dialog, "zeroScanRadio").Checked = true;
+                Find<TextBox>(dialog, "startWavelen").Text = "380";
+                Find<TextBox>(dialog, "endWavelen").Text = "430";
+                Find<TextBox>(dialog, "scanRate").Text = "80";
+                RunScan(dialog);
+
+                Assert.Equal(Str("DiagBase_Start"), Find<Button>(dialog, "startScanButton").Text);
+                Assert.True(Find<Button>(dialog, "startScanButton").Enabled);
+                // The idle statuses that follow are handled without an exception.
+                TestHost.Pump(1500);
+                Assert.DoesNotContain("NullReferenceException", trace().Substring(traced));
+            }
+        }
+
+        [Fact]
         public void StartIsRefusedForUnreadableFieldsEndNotAboveStartAndABusyDetector()
         {
             RemoteW2475 remote;

@@ -681,7 +681,7 @@ namespace Talrelor.ACQUITY
 			this.startWavelen.HasError = false;
 			this.startWavelen.InitializationType = Talrelor.ACQUITY.ConsoleTextBox.InitializationTypeEnum.InvariantText;
 			this.startWavelen.InvariantText = "375";
-			this.startWavelen.Maximum = ((float)(90));
+			this.startWavelen.Maximum = ((float)(900));
 			this.startWavelen.Minimum = ((float)(200));
 			this.startWavelen.Name = "startWavelen";
 			this.startWavelen.OffIsZero = false;
@@ -1184,6 +1184,7 @@ namespace Talrelor.ACQUITY
 									 resultsRoot["Peak4Absorb"].InnerText});
 				peakList.Items.Add(lvPeakFour);
 			}
+			printFont.Dispose();
 			printButton.Enabled = true;
 		}
 
@@ -1306,10 +1307,19 @@ namespace Talrelor.ACQUITY
 			{
 				strFunction = SAMPLESCAN;
 			}
-			// get the parameters used in this scan
-			float	fScanStartWavelen = Convert.ToSingle(this.startWavelen.Text, NumberFormatInfo.InvariantInfo);
-			float	fScanEndWavelen   = Convert.ToSingle(this.endWavelen.Text, NumberFormatInfo.InvariantInfo);
-			float	fScanRate         = Convert.ToSingle(this.scanRate.Text, NumberFormatInfo.InvariantInfo);
+			// get the parameters used in this scan; as in Start, a field that is not a number prints nothing
+			float	fScanStartWavelen, fScanEndWavelen, fScanRate;
+			try
+			{
+				fScanStartWavelen = Convert.ToSingle(this.startWavelen.Text, NumberFormatInfo.InvariantInfo);
+				fScanEndWavelen   = Convert.ToSingle(this.endWavelen.Text, NumberFormatInfo.InvariantInfo);
+				fScanRate         = Convert.ToSingle(this.scanRate.Text, NumberFormatInfo.InvariantInfo);
+			}
+			catch (Exception ex)
+			{
+				TraceLog.WriteException(ex);
+				return;
+			}
 
 			AcquityPrintDocument document = new AcquityPrintDocument(strFunction);
 			string valuePrintHeadLine = this.GetPrintHeader(); 

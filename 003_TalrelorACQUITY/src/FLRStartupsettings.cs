@@ -67,7 +67,7 @@ namespace Talrelor.ACQUITY
                 parameters.lampOn = GetBoolean(document, lampOnName, true);
             }
 
-            return parameters.ToString();
+            return ToString();
         }
 
         public override string Store()
@@ -87,7 +87,7 @@ namespace Talrelor.ACQUITY
                 document.Save(AcquitySettings.SettingsFilePath);
             }
 
-            return parameters.ToString();
+            return ToString();
         }
 
         public override string ConfigName

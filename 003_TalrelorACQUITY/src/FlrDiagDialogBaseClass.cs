@@ -284,7 +284,8 @@ namespace Talrelor.ACQUITY
 						if ((currentlyRunningThisTest == true) || (aborted == true))
 						{
 							currentlyRunningThisTest = false;
-							functionState.Text = "";
+							if (functionState != null)
+								functionState.Text = "";
 							if (startStopButton != null)
 							{
 								startStopButton.Text = START;
@@ -326,6 +327,8 @@ namespace Talrelor.ACQUITY
 									OnDiagResultsAvailable();
 								}
 							}
+							// The abort is finished, so later statuses do not run this cleanup again.
+							aborted = false;
 						}
 					}
 
@@ -388,21 +391,27 @@ namespace Talrelor.ACQUITY
 					{
 						if (stateIsError)
 						{
-							functionState.ConsoleFontStyle = FontStyleType.IdleShort;
-							XmlNode ledAlarm = asRoot["LedAlarm"];
-							if(ledAlarm["Type"].InnerText == string.Empty)
-								functionState.Text = Resources.GetString("Error_FLRError");
-							else
-								functionState.Text = ledAlarm["Type"].InnerText;
-							
+							if (functionState != null)
+							{
+								functionState.ConsoleFontStyle = FontStyleType.IdleShort;
+								XmlNode ledAlarm = asRoot["LedAlarm"];
+								if(ledAlarm["Type"].InnerText == string.Empty)
+									functionState.Text = Resources.GetString("Error_FLRError");
+								else
+									functionState.Text = ledAlarm["Type"].InnerText;
+							}
 						}
 						else
 						{
 							// Not running this test and not in error: the label and counter are
 							// cleared.
-							functionState.ConsoleFontStyle = FontStyleType.ConsoleShort;
-							functionState.Text = "";
-							runtimeCounter.Value = 0.0;
+							if (functionState != null)
+							{
+								functionState.ConsoleFontStyle = FontStyleType.ConsoleShort;
+								functionState.Text = "";
+							}
+							if (runtimeCounter != null)
+								runtimeCounter.Value = 0.0;
 						}
 					}
 				}
@@ -473,7 +482,8 @@ namespace Talrelor.ACQUITY
 						runtimeCounter.Value = 0.0;
 					}
 					OnDiagStarted();
-					functionState.Text = "";
+					if (functionState != null)
+						functionState.Text = "";
 					aborted = false;
 				}
 				else

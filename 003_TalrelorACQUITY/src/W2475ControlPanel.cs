@@ -127,9 +127,16 @@ namespace Talrelor.ACQUITY
 
         private void autoZeroMenu_Click(object sender, EventArgs e)
         {
-            // Unlike reset, exceptions from the server call are not caught here.
-            if (iRemoteFLR != null)
-                iRemoteFLR.AutoZero();
+            // As for reset, an exception from the server call is logged.
+            try
+            {
+                if (iRemoteFLR != null)
+                    iRemoteFLR.AutoZero();
+            }
+            catch (Exception ex)
+            {
+                TraceLog.WriteException(ex);
+            }
         }
 
         private void consoleLabel1_MouseUp(object sender, MouseEventArgs e)
