@@ -73,6 +73,11 @@ namespace W2475.Tests
             return count;
         }
 
+        private static string TraceText()
+        {
+            return System.IO.File.Exists(TraceLog.FilePath) ? System.IO.File.ReadAllText(TraceLog.FilePath) : "";
+        }
+
         private static XmlElement[] LogEntries(string instrument)
         {
             XmlDocument log = new XmlDocument();
@@ -149,8 +154,7 @@ namespace W2475.Tests
                 Assert.Equal(Str("ExpandResults"), Find<Button>(dialog, "resultsButton").Text);
                 Assert.Empty(LogEntries(remote.Name));
                 // Its empty results are not parsed as XML (which throws and is trace-logged).
-                string trace = System.IO.File.Exists(TraceLog.FilePath) ? System.IO.File.ReadAllText(TraceLog.FilePath) : "";
-                Assert.DoesNotContain("Root element is missing", trace);
+                Assert.DoesNotContain("Root element is missing", TraceText());
             }
         }
 
@@ -162,8 +166,7 @@ namespace W2475.Tests
             {
                 dialog.FunctionStateLabel = null;
                 dialog.RuntimeCounter = null;
-                Func<string> trace = () => System.IO.File.Exists(TraceLog.FilePath) ? System.IO.File.ReadAllText(TraceLog.FilePath) : "";
-                int traced = trace().Length;
+                int traced = TraceText().Length;
                 Find<RadioButton>(dialog, "zeroScanRadio").Checked = true;
                 Find<TextBox>(dialog, "startWavelen").Text = "380";
                 Find<TextBox>(dialog, "endWavelen").Text = "430";
@@ -174,7 +177,7 @@ namespace W2475.Tests
                 Assert.True(Find<Button>(dialog, "startScanButton").Enabled);
                 // The idle statuses that follow are handled without an exception.
                 TestHost.Pump(1500);
-                Assert.DoesNotContain("NullReferenceException", trace().Substring(traced));
+                Assert.DoesNotContain("NullReferenceException", TraceText().Substring(traced));
             }
         }
 
