@@ -11,10 +11,10 @@ namespace W2475.Tests
         private static string Shipped(string file, string xpath)
         {
             string dir = Path.GetDirectoryName(typeof(TestHost).Assembly.Location);
-            while (!Directory.Exists(Path.Combine(dir, "003_TalrelorACQUITY")))
+            while (!Directory.Exists(Path.Combine(dir, "Talrelor.ACQUITY.W2475Console")))
                 dir = Path.GetDirectoryName(dir);
             XmlDocument doc = new XmlDocument();
-            doc.Load(Path.Combine(dir, "003_TalrelorACQUITY", file));
+            doc.Load(Path.Combine(dir, "Talrelor.ACQUITY.W2475Console", file));
             return doc.SelectSingleNode(xpath).InnerText;
         }
 

@@ -1,4 +1,4 @@
-// Stand-in for ATL and the compiler's COM support (_bstr_t, _com_issue_error) that part 002 names: declarations only, the native layer cannot run on these machines.
+// Stand-in for ATL and the compiler's COM support (_bstr_t, _com_issue_error) that the method editor helper names: declarations only, the native layer cannot run on these machines.
 using System.Runtime.InteropServices;
 
 namespace ATL

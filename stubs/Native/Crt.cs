@@ -1,4 +1,4 @@
-// Stand-in for the C runtime (msvcrt) that part 002 calls: declarations only, the native layer cannot run on these machines.
+// Stand-in for the C runtime (msvcrt) that the method editor helper calls: declarations only, the native layer cannot run on these machines.
 using System.Runtime.InteropServices;
 
 public unsafe partial class Native

@@ -1,4 +1,4 @@
-// Stand-in for the method editor's own native half (its classes, globals and functions) that part 002 names: declarations only, the native layer cannot run on these machines.
+// Stand-in for the method editor's own native half (its classes, globals and functions) that the method editor helper names: declarations only, the native layer cannot run on these machines.
 using System.Runtime.InteropServices;
 
 public struct CAcquityFLREditMgrApp { }

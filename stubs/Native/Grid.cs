@@ -1,4 +1,4 @@
-// Stand-in for Objective Grid that part 002 names: declarations only, the native layer cannot run on these machines.
+// Stand-in for Objective Grid that the method editor helper names: declarations only, the native layer cannot run on these machines.
 using System.Runtime.InteropServices;
 
 public struct CGXGridCore { }

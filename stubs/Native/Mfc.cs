@@ -1,4 +1,4 @@
-// Stand-in for MFC (mfc140) that part 002 names: declarations only, the native layer cannot run on these machines.
+// Stand-in for MFC (mfc140) that the method editor helper names: declarations only, the native layer cannot run on these machines.
 using System.Runtime.InteropServices;
 
 public struct AFX_MSGMAP { }

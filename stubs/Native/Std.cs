@@ -1,4 +1,4 @@
-// Stand-in for the C++ standard library (msvcp) that part 002 names: declarations only, the native layer cannot run on these machines.
+// Stand-in for the C++ standard library (msvcp) that the method editor helper names: declarations only, the native layer cannot run on these machines.
 using System.Runtime.InteropServices;
 
 namespace std

@@ -1,4 +1,4 @@
-// Stand-in for the Win32 API (user32, kernel32, advapi32, oleaut32) that part 002 calls: declarations only, the native layer cannot run on these machines.
+// Stand-in for the Win32 API (user32, kernel32, advapi32, oleaut32) that the method editor helper calls: declarations only, the native layer cannot run on these machines.
 using System.Runtime.InteropServices;
 
 public struct HWND__ { }
