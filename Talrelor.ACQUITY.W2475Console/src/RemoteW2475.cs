@@ -67,20 +67,20 @@ namespace Talrelor.ACQUITY
         /// that created this object.
         /// </summary>
         public RemoteW2475(
-            object temp,
+            object unused,
             string id)
         {
             serverLib = new ServerLibClass();
-            Initialize(temp, id);
+            Initialize(unused, id);
         }
 
         /// <summary>
         /// Initialize the detector.
         /// </summary>
-        /// <param name="temp"></param>
+        /// <param name="unused"></param>
         /// <param name="id"></param>
         protected void Initialize(
-            object temp,
+            object unused,
             string id)
         {
             // Any failure is logged, so the constructor always returns. A failed start leaves
