@@ -16,7 +16,7 @@ namespace Talrelor.ACQUITY
 		}
 
         /// <summary>
-        /// DLL FLRSerevrClass object
+        /// DLL FLRServerClass object
         /// </summary>
         W2475ServerLib.FLRServerClass FLRServerClass
         {
