@@ -301,13 +301,13 @@ namespace Talrelor.ACQUITY
 							if ((stateIsError == false) && (aborted == false))
 							{
 								string resultString = "";
-								bool isWhite;
-								GetResults(out resultString, out isWhite);
+								bool isXml;
+								GetResults(out resultString, out isXml);
 								if ((resultString != null) && (resultString != ""))
 								{
 									// Only parsed as XML when GetResults sets its second out; the
 									// log step runs either way.
-									if (isWhite == true)
+									if (isXml == true)
 									{
 										XmlDocument resultDoc = new XmlDocument();
 										resultDoc.LoadXml(resultString);
