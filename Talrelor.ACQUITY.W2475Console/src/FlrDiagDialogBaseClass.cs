@@ -168,9 +168,7 @@ namespace Talrelor.ACQUITY
 			// Without a remote connection the status stays null and the display handler skips it.
 			if (Globals.s_IRemote != null)
 			{
-				Queue qStatusAndData = GetStatusAndData();
-
-				statusObject = qStatusAndData;
+				statusObject = GetStatusAndData();
 			}
 		}
 
