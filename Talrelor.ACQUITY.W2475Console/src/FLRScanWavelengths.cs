@@ -1275,7 +1275,7 @@ namespace Talrelor.ACQUITY
 			bShowResults = !bShowResults;
 			if (bShowResults) 
 			{
-				this.heightShowResults = (int)((double)this.heightHideResults * (double)2.1);
+				this.heightShowResults = (int)(this.heightHideResults * 2.1);
 				this.MaximumSize = new Size(0,0);
 				this.Height = this.heightShowResults;
 				this.resultsButton.Text = Resources.GetString("CollapseResults");
