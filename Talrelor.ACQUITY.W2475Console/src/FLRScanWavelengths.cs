@@ -1322,8 +1322,7 @@ namespace Talrelor.ACQUITY
 			}
 
 			AcquityPrintDocument document = new AcquityPrintDocument(strFunction);
-			string valuePrintHeadLine = this.GetPrintHeader(); 
-			document.AddText(valuePrintHeadLine);
+			document.AddText(this.GetPrintHeader());
 			StringBuilder	text = new StringBuilder();
 			text.AppendFormat( Resources.GetString("ScanWavelengths_Title"), strFunction);
 			text.AppendFormat( Resources.GetString("ScanWavelengths_Range"),
@@ -1335,8 +1334,7 @@ namespace Talrelor.ACQUITY
 
 			// This assumes results have been displayed. The print button is only enabled after
 			// DisplayResults has set xmlResult.
-			string valueOfResult = FLRScanWavelengths.XmlResults(this.xmlResult);
-			document.AddText(valueOfResult);
+			document.AddText(FLRScanWavelengths.XmlResults(this.xmlResult));
 			document.AddText("\r\n");
 
 			Bitmap bitMap = this.scanWavelengthsPlot.GetImage();
