@@ -70,7 +70,7 @@ namespace Talrelor.ACQUITY
 
 		private float lastStartNm = -1;
 		private float lastEndNm = -1;
-		private float lastScnRate = -1;
+		private float lastScanRate = -1;
 
 		/// <summary>
 		/// If this dialog is opened via an alternate means, for example, from the  PUMPS-1/SVC screen, rather 
@@ -1072,7 +1072,7 @@ namespace Talrelor.ACQUITY
 					// values from the previous zero scan unchanged.
 					this.lastStartNm = fStartWavelen;
 					this.lastEndNm = fEndWavelen;
-					this.lastScnRate = fScanRate;
+					this.lastScanRate = fScanRate;
 					FunctionNameToLog = ZEROSCAN;
 					FunctionName = ZEROSCAN;
 					currentFunctionName = ZEROSCAN;
