@@ -70,7 +70,7 @@ namespace Talrelor.ACQUITY
 
 		private float lastStartNm = -1;
 		private float lastEndNm = -1;
-		private float lastScnRate = -1;
+		private float lastScanRate = -1;
 
 		/// <summary>
 		/// If this dialog is opened via an alternate means, for example, from the  PUMPS-1/SVC screen, rather 
@@ -1072,7 +1072,7 @@ namespace Talrelor.ACQUITY
 					// values from the previous zero scan unchanged.
 					this.lastStartNm = fStartWavelen;
 					this.lastEndNm = fEndWavelen;
-					this.lastScnRate = fScanRate;
+					this.lastScanRate = fScanRate;
 					FunctionNameToLog = ZEROSCAN;
 					FunctionName = ZEROSCAN;
 					currentFunctionName = ZEROSCAN;
@@ -1275,7 +1275,7 @@ namespace Talrelor.ACQUITY
 			bShowResults = !bShowResults;
 			if (bShowResults) 
 			{
-				this.heightShowResults = (int)((double)this.heightHideResults * (double)2.1);
+				this.heightShowResults = (int)(this.heightHideResults * 2.1);
 				this.MaximumSize = new Size(0,0);
 				this.Height = this.heightShowResults;
 				this.resultsButton.Text = Resources.GetString("CollapseResults");
@@ -1322,8 +1322,7 @@ namespace Talrelor.ACQUITY
 			}
 
 			AcquityPrintDocument document = new AcquityPrintDocument(strFunction);
-			string valuePrintHeadLine = this.GetPrintHeader(); 
-			document.AddText(valuePrintHeadLine);
+			document.AddText(this.GetPrintHeader());
 			StringBuilder	text = new StringBuilder();
 			text.AppendFormat( Resources.GetString("ScanWavelengths_Title"), strFunction);
 			text.AppendFormat( Resources.GetString("ScanWavelengths_Range"),
@@ -1335,8 +1334,7 @@ namespace Talrelor.ACQUITY
 
 			// This assumes results have been displayed. The print button is only enabled after
 			// DisplayResults has set xmlResult.
-			string valueOfResult = FLRScanWavelengths.XmlResults(this.xmlResult);
-			document.AddText(valueOfResult);
+			document.AddText(FLRScanWavelengths.XmlResults(this.xmlResult));
 			document.AddText("\r\n");
 
 			Bitmap bitMap = this.scanWavelengthsPlot.GetImage();

@@ -168,9 +168,7 @@ namespace Talrelor.ACQUITY
 			// Without a remote connection the status stays null and the display handler skips it.
 			if (Globals.s_IRemote != null)
 			{
-				Queue qStatusAndData = GetStatusAndData();
-
-				statusObject = qStatusAndData;
+				statusObject = GetStatusAndData();
 			}
 		}
 
@@ -301,13 +299,13 @@ namespace Talrelor.ACQUITY
 							if ((stateIsError == false) && (aborted == false))
 							{
 								string resultString = "";
-								bool isWhite;
-								GetResults(out resultString, out isWhite);
+								bool isXml;
+								GetResults(out resultString, out isXml);
 								if ((resultString != null) && (resultString != ""))
 								{
 									// Only parsed as XML when GetResults sets its second out; the
 									// log step runs either way.
-									if (isWhite == true)
+									if (isXml == true)
 									{
 										XmlDocument resultDoc = new XmlDocument();
 										resultDoc.LoadXml(resultString);
