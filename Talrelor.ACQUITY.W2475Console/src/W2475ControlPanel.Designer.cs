@@ -351,18 +351,18 @@ namespace Talrelor.ACQUITY
                         stateText.TruncatedText = string.Empty;
                     }
 
-                    double d_gain = Convert.ToDouble(root["Gain"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
-                    if (d_gain <= 0)
+                    double gainValue = Convert.ToDouble(root["Gain"].InnerText, System.Globalization.NumberFormatInfo.InvariantInfo);
+                    if (gainValue <= 0)
                         gain.Text = Resources.GetString("State_Off");
-                    else if (d_gain < 1)
+                    else if (gainValue < 1)
                     {
                         gain.DecimalPlaces = 2;
-                        gain.Text = string.Format("{0:0.00}", d_gain);
+                        gain.Text = string.Format("{0:0.00}", gainValue);
                     }
                     else
                     {
                         gain.DecimalPlaces = 0;
-                        gain.Text = string.Format("{0:0}", d_gain);
+                        gain.Text = string.Format("{0:0}", gainValue);
                     }
 
                     // Find the right side of the console.
