@@ -302,12 +302,12 @@ namespace Talrelor.ACQUITY
                 {
                     // The first LED reflects online status, the second the device-reported LED
                     // state, in the order UpdateLedStates expects.
-                    String onlineausschaltenState = "Off";
+                    String onlineState = "Off";
                     if (iRemoteFLR.IsOnLine)
-                        onlineausschaltenState = "Green";
+                        onlineState = "Green";
 
                     String[] states = new String[2];
-                    states[0] = onlineausschaltenState;
+                    states[0] = onlineState;
                     states[1] = iRemoteFLR.LedState;
 
                     instrumentImage.UpdateLedStates(states);
