@@ -64,14 +64,14 @@ namespace Talrelor.ACQUITY
         {
             get
             {
-                String s = Resources.GetString("ProductName2475");
+                String nodeName = Resources.GetString("ProductName2475");
                 // The long name appends the serial through a format placeholder in the
                 // serial-number resource, so the serial is only meaningful after Initialize has
                 // parsed it.
                 if (useLongName)
-                    s = String.Format(s + " " + Resources.GetString("ProductSerialNumber"), serialNumber);
+                    nodeName = String.Format(nodeName + " " + Resources.GetString("ProductSerialNumber"), serialNumber);
 
-                return s;
+                return nodeName;
             }
         }
 
