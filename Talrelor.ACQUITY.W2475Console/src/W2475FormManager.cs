@@ -148,9 +148,9 @@ namespace Talrelor.ACQUITY
                 showSystem = showSystemHandler;
                 showPage = showPageHandler;
 
-                IInstrumentBase iinst = Globals.s_IRemote.GetRemoteInterface(instrumentId);
-                if (iinst != null)
-                    iRemoteFLR = iinst as IRemoteFLR;
+                IInstrumentBase instrument = Globals.s_IRemote.GetRemoteInterface(instrumentId);
+                if (instrument != null)
+                    iRemoteFLR = instrument as IRemoteFLR;
                 
 
                 // An id of the form "family#serial" keeps everything after the first '#' as the
