@@ -369,11 +369,11 @@ namespace Talrelor.ACQUITY
                 if (String.IsNullOrEmpty(subClassName))
                     return false;
 
-                string corClassName = "Talrelor.ACQUITY." + subClassName;
+                string fullClassName = "Talrelor.ACQUITY." + subClassName;
                 // The class is looked up only in this assembly under the Talrelor.ACQUITY
                 // namespace, so a mapped class defined elsewhere comes back null and the resulting
                 // exception is logged and false returned.
-                Type t = Assembly.GetExecutingAssembly().GetType(corClassName);
+                Type t = Assembly.GetExecutingAssembly().GetType(fullClassName);
 
                 // Call the correct XmlToText function.
                 MethodInfo mi = t.GetMethod("XmlToText", new Type[] { typeof(String) });
