@@ -443,9 +443,9 @@ namespace Talrelor.ACQUITY
 			// Any state other than LampOn_3, including error states, is treated as off, so
 			// confirming asks to turn the lamp on.
 			bool isLampOn = (iRemoteFLR.LampState == lampOn);
-			String switchLampOn = isLampOn ? Resources.GetString("LampControl_SetLampOff") : Resources.GetString("LampControl_SetLampOn");
+			String newLampState = isLampOn ? Resources.GetString("LampControl_SetLampOff") : Resources.GetString("LampControl_SetLampOn");
 			
-			String msg = String.Format(Resources.GetString("LampControl_SetLampCaption"), switchLampOn);
+			String msg = String.Format(Resources.GetString("LampControl_SetLampCaption"), newLampState);
             if (AcquityMessageBox.Show(msg,
                 Resources.GetString("LampControl_SetLampPrompt"),
                 MessageBoxButtons.YesNo,
