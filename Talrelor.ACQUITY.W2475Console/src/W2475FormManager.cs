@@ -639,11 +639,11 @@ namespace Talrelor.ACQUITY
             Panel panelView = new Panel();
             panelView.Height = height;
             panelView.Width = width;
-            UserControl ControlPanel = this.ControlPanel;
+            UserControl controlPanel = this.ControlPanel;
             // Small negative offsets shift the control panel so its edge is clipped inside the
             // viewport panel.
-            ControlPanel.Left = -3; ControlPanel.Top = -2;
-            panelView.Controls.Add(ControlPanel);
+            controlPanel.Left = -3; controlPanel.Top = -2;
+            panelView.Controls.Add(controlPanel);
             return panelView;
         }
 
