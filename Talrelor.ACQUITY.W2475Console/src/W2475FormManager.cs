@@ -377,8 +377,7 @@ namespace Talrelor.ACQUITY
 
                 // Call the correct XmlToText function.
                 MethodInfo mi = t.GetMethod("XmlToText", new Type[] { typeof(String) });
-                object res = mi.Invoke(null, new Object[] { xmlIn });
-                textOut = (String)res;
+                textOut = (String)mi.Invoke(null, new Object[] { xmlIn });
 
                 // Output that is empty or still starts with '<' counts as a failed conversion, so
                 // false is returned even though textOut keeps that value.
