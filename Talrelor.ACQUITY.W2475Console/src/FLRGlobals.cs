@@ -225,9 +225,9 @@ namespace Talrelor.ACQUITY
         {
             // Parsed with the invariant culture so a dot decimal separator works whatever the UI
             // culture is.
-            double n = Convert.ToDouble(wavelength, NumberFormatInfo.InvariantInfo);
+            double value = Convert.ToDouble(wavelength, NumberFormatInfo.InvariantInfo);
             // Rounds to a whole number, e.g. "349.6" gives "350" and "350.2" gives "350".
-            return String.Format("{0:0}", n);
+            return String.Format("{0:0}", value);
         }
 
     }
