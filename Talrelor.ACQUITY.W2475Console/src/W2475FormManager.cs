@@ -64,14 +64,14 @@ namespace Talrelor.ACQUITY
         {
             get
             {
-                String s = Resources.GetString("ProductName2475");
+                String nodeName = Resources.GetString("ProductName2475");
                 // The long name appends the serial through a format placeholder in the
                 // serial-number resource, so the serial is only meaningful after Initialize has
                 // parsed it.
                 if (useLongName)
-                    s = String.Format(s + " " + Resources.GetString("ProductSerialNumber"), serialNumber);
+                    nodeName = String.Format(nodeName + " " + Resources.GetString("ProductSerialNumber"), serialNumber);
 
-                return s;
+                return nodeName;
             }
         }
 
@@ -148,9 +148,9 @@ namespace Talrelor.ACQUITY
                 showSystem = showSystemHandler;
                 showPage = showPageHandler;
 
-                IInstrumentBase iinst = Globals.s_IRemote.GetRemoteInterface(instrumentId);
-                if (iinst != null)
-                    iRemoteFLR = iinst as IRemoteFLR;
+                IInstrumentBase instrument = Globals.s_IRemote.GetRemoteInterface(instrumentId);
+                if (instrument != null)
+                    iRemoteFLR = instrument as IRemoteFLR;
                 
 
                 // An id of the form "family#serial" keeps everything after the first '#' as the
@@ -302,12 +302,12 @@ namespace Talrelor.ACQUITY
                 {
                     // The first LED reflects online status, the second the device-reported LED
                     // state, in the order UpdateLedStates expects.
-                    String onlineausschaltenState = "Off";
+                    String onlineState = "Off";
                     if (iRemoteFLR.IsOnLine)
-                        onlineausschaltenState = "Green";
+                        onlineState = "Green";
 
                     String[] states = new String[2];
-                    states[0] = onlineausschaltenState;
+                    states[0] = onlineState;
                     states[1] = iRemoteFLR.LedState;
 
                     instrumentImage.UpdateLedStates(states);
@@ -369,16 +369,15 @@ namespace Talrelor.ACQUITY
                 if (String.IsNullOrEmpty(subClassName))
                     return false;
 
-                string corClassName = "Talrelor.ACQUITY." + subClassName;
+                string fullClassName = "Talrelor.ACQUITY." + subClassName;
                 // The class is looked up only in this assembly under the Talrelor.ACQUITY
                 // namespace, so a mapped class defined elsewhere comes back null and the resulting
                 // exception is logged and false returned.
-                Type t = Assembly.GetExecutingAssembly().GetType(corClassName);
+                Type t = Assembly.GetExecutingAssembly().GetType(fullClassName);
 
                 // Call the correct XmlToText function.
                 MethodInfo mi = t.GetMethod("XmlToText", new Type[] { typeof(String) });
-                object res = mi.Invoke(null, new Object[] { xmlIn });
-                textOut = (String)res;
+                textOut = (String)mi.Invoke(null, new Object[] { xmlIn });
 
                 // Output that is empty or still starts with '<' counts as a failed conversion, so
                 // false is returned even though textOut keeps that value.
@@ -443,9 +442,9 @@ namespace Talrelor.ACQUITY
 			// Any state other than LampOn_3, including error states, is treated as off, so
 			// confirming asks to turn the lamp on.
 			bool isLampOn = (iRemoteFLR.LampState == lampOn);
-			String switchLampOn = isLampOn ? Resources.GetString("LampControl_SetLampOff") : Resources.GetString("LampControl_SetLampOn");
+			String newLampState = isLampOn ? Resources.GetString("LampControl_SetLampOff") : Resources.GetString("LampControl_SetLampOn");
 			
-			String msg = String.Format(Resources.GetString("LampControl_SetLampCaption"), switchLampOn);
+			String msg = String.Format(Resources.GetString("LampControl_SetLampCaption"), newLampState);
             if (AcquityMessageBox.Show(msg,
                 Resources.GetString("LampControl_SetLampPrompt"),
                 MessageBoxButtons.YesNo,
@@ -639,11 +638,11 @@ namespace Talrelor.ACQUITY
             Panel panelView = new Panel();
             panelView.Height = height;
             panelView.Width = width;
-            UserControl ControlPanel = this.ControlPanel;
+            UserControl controlPanel = this.ControlPanel;
             // Small negative offsets shift the control panel so its edge is clipped inside the
             // viewport panel.
-            ControlPanel.Left = -3; ControlPanel.Top = -2;
-            panelView.Controls.Add(ControlPanel);
+            controlPanel.Left = -3; controlPanel.Top = -2;
+            panelView.Controls.Add(controlPanel);
             return panelView;
         }
 
