@@ -255,7 +255,7 @@ internal partial class Module1 : Native
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool GridIsValidNumber(CMethodEditorGrid* h, ATL.am* newValue)
 	{
-		int num = 0;
+		int separatorCount = 0;
 
 		dek(newValue);
 		sbyte decimalSeparator = dei();
@@ -263,30 +263,30 @@ internal partial class Module1 : Native
 		// where the locale uses another character. This rewrites the caller's string in place.
 		dem(newValue, 46, decimalSeparator);
 
-		sbyte *ptr2 = dgz((ATL.dv*)newValue);
+		sbyte *pch = dgz((ATL.dv*)newValue);
 
 		// An empty cell is not a number. This test runs before the sign is skipped, so "+" alone
 		// still reaches the loop and passes.
-		if (*ptr2 == 0)
+		if (*pch == 0)
 		{
 			return false;
 		}
 
-		if (*ptr2 == 43 || *ptr2 == 45)
+		if (*pch == 43 || *pch == 45)
 		{
-			ptr2++;
+			pch++;
 		}
 
-		while (*ptr2 != 0)
+		while (*pch != 0)
 		{
-			if ((*ptr2 >= 48 && *ptr2 <= 57) || *ptr2 == decimalSeparator)
+			if ((*pch >= 48 && *pch <= 57) || *pch == decimalSeparator)
 			{
-				if (*ptr2 == decimalSeparator)
+				if (*pch == decimalSeparator)
 				{
-					num++;
+					separatorCount++;
 				}
 
-				ptr2++;
+				pch++;
 
 				continue;
 			}
@@ -297,7 +297,7 @@ internal partial class Module1 : Native
 		}
 		// More than one separator is rejected only after the whole string has been scanned,
 		// because the loop counts separators rather than stopping at the first extra one.
-		if (num > 1) return false;
+		if (separatorCount > 1) return false;
 		return true;
 	}
 
