@@ -272,14 +272,14 @@ internal partial class Module1 : Native
 			return false;
 		}
 
-		if (*pch == 43 || *pch == 45)
+		if (*pch == '+' || *pch == '-')
 		{
 			pch++;
 		}
 
 		while (*pch != 0)
 		{
-			if ((*pch >= 48 && *pch <= 57) || *pch == decimalSeparator)
+			if ((*pch >= '0' && *pch <= '9') || *pch == decimalSeparator)
 			{
 				if (*pch == decimalSeparator)
 				{
