@@ -77,8 +77,8 @@ internal partial class Module1 : Native
 	internal unsafe static _variant_t* VariantCopyConstruct(_variant_t* h, _variant_t* varSrc)
 	{
 		VariantInit((tagVARIANT*)h);
-		int num = VariantCopy((tagVARIANT*)h, (tagVARIANT*)varSrc);
-		if (num < 0) _com_issue_error(num);
+		int hr = VariantCopy((tagVARIANT*)h, (tagVARIANT*)varSrc);
+		if (hr < 0) _com_issue_error(hr);
 		_variant_t* result = h;
 		return result;
 	}
@@ -590,31 +590,31 @@ internal partial class Module1 : Native
 			{
 				dhk();
 			}
-			uint num = _Count * _Sz;
+			uint size = _Count * _Sz;
 			// Blocks of 4096 bytes or more get 35 extra bytes so the pointer can be rounded up to
 			// a 32-byte boundary. The raw pointer is stored in the word just below the returned
 			// one, so the matching free must read it from there. For example, a raw block at
 			// 0x1004 gives p = 0x1020, and 0x1004 is stored at 0x101C.
-			if (_Try_aligned_allocation && 4096u <= num)
+			if (_Try_aligned_allocation && 4096u <= size)
 			{
-				uint num2 = num + 35u;
-				// If adding 35 wraps past 2^32-1 the sum comes out no larger than num, and that is
+				uint paddedSize = size + 35u;
+				// If adding 35 wraps past 2^32-1 the sum comes out no larger than size, and that is
 				// treated as a size overflow.
-				if (num2 <= num)
+				if (paddedSize <= size)
 				{
 					dhk();
 				}
-				uint num3 = (uint)@new(num2);
-				if (num3 == 0u)
+				uint rawBlock = (uint)@new(paddedSize);
+				if (rawBlock == 0u)
 				{
 					_invalid_parameter_noinfo_noreturn();
 				}
-				p = (void*)((num3 + 35u) & 4294967264u);
-				*(int*)((byte*)p - 4) = (int)num3;
+				p = (void*)((rawBlock + 35u) & 4294967264u);
+				*(int*)((byte*)p - 4) = (int)rawBlock;
 			}
 			else
 			{
-				p = @new(num);
+				p = @new(size);
 				if (p == null)
 				{
 					_invalid_parameter_noinfo_noreturn();
@@ -741,14 +741,14 @@ internal partial class Module1 : Native
 	internal unsafe static uint StringClampSuffixSize(std.dp* h, uint _Off, uint _Size)
 	{
 		uint result;
-		uint num = (uint)*(int*)((byte*)h + 16) - _Off;
-		if (_Size <= num)
+		uint remaining = (uint)*(int*)((byte*)h + 16) - _Off;
+		if (_Size <= remaining)
 		{
 			result = _Size;
 		}
 		else
 		{
-			result = num;
+			result = remaining;
 		}
 		return result;
 	}
@@ -1070,9 +1070,9 @@ internal partial class Module1 : Native
 	/// </summary>
 	internal unsafe static HelpKeyword* FindHelpKeyword(ly* h, sbyte* key)
 	{
-		for (int num = 0; num < *(int*)h; num++)
+		for (int i = 0; i < *(int*)h; i++)
 		{
-			HelpKeyword* keyword = (HelpKeyword*)*(int*)((byte*)h + 4 + num * 4);
+			HelpKeyword* keyword = (HelpKeyword*)*(int*)((byte*)h + 4 + i * 4);
 			if (deq((ATL.am*)((byte*)keyword + 4), key) == 0)
 			{
 				return keyword;
