@@ -135,10 +135,10 @@ internal partial class Module1 : Native
 	/// </summary>
 	internal unsafe static int ExecutePasteTableCmd(CPasteTableCmd* h, CGXGridCore* pGrid, GXCmdType ctType)
 	{
-		CMethodEditorGrid* pGrid2;
-		if (pGrid != null) pGrid2 = (CMethodEditorGrid*)((byte*)pGrid - 128);
-		else pGrid2 = null;
-		int result = bos(pGrid2, ctType, h);
+		CMethodEditorGrid* grid;
+		if (pGrid != null) grid = (CMethodEditorGrid*)((byte*)pGrid - 128);
+		else grid = null;
+		int result = bos(grid, ctType, h);
 		return result;
 	}
 
@@ -154,10 +154,10 @@ internal partial class Module1 : Native
 	/// </summary>
 	internal unsafe static int ExecuteDeleteRowCmd(CDeleteRowCmd* h, CGXGridCore* pGrid, GXCmdType ctType)
 	{
-		CMethodEditorGrid* pGrid2;
-		if (pGrid != null) pGrid2 = (CMethodEditorGrid*)((byte*)pGrid - 128);
-		else pGrid2 = null;
-		int result = bow(pGrid2, ctType, h);
+		CMethodEditorGrid* grid;
+		if (pGrid != null) grid = (CMethodEditorGrid*)((byte*)pGrid - 128);
+		else grid = null;
+		int result = bow(grid, ctType, h);
 		return result;
 	}
 
@@ -173,10 +173,10 @@ internal partial class Module1 : Native
 	/// </summary>
 	internal unsafe static int ExecuteAppendRowCmd(CAppendRowCmd* h, CGXGridCore* pGrid, GXCmdType ctType)
 	{
-		CMethodEditorGrid* pGrid2;
-		if (pGrid != null) pGrid2 = (CMethodEditorGrid*)((byte*)pGrid - 128);
-		else pGrid2 = null;
-		int result = boj(pGrid2, ctType, h);
+		CMethodEditorGrid* grid;
+		if (pGrid != null) grid = (CMethodEditorGrid*)((byte*)pGrid - 128);
+		else grid = null;
+		int result = boj(grid, ctType, h);
 		return result;
 	}
 
@@ -192,10 +192,10 @@ internal partial class Module1 : Native
 	/// </summary>
 	internal unsafe static int ExecuteInsertRowCmd(CInsertRowCmd* h, CGXGridCore* pGrid, GXCmdType ctType)
 	{
-		CMethodEditorGrid* pGrid2;
-		if (pGrid != null) pGrid2 = (CMethodEditorGrid*)((byte*)pGrid - 128);
-		else pGrid2 = null;
-		int result = boe(pGrid2, ctType, h);
+		CMethodEditorGrid* grid;
+		if (pGrid != null) grid = (CMethodEditorGrid*)((byte*)pGrid - 128);
+		else grid = null;
+		int result = boe(grid, ctType, h);
 		return result;
 	}
 
@@ -211,10 +211,10 @@ internal partial class Module1 : Native
 	/// </summary>
 	internal unsafe static int ExecuteCutRowCmd(CCutRowCmd* h, CGXGridCore* pGrid, GXCmdType ctType)
 	{
-		CMethodEditorGrid* pGrid2;
-		if (pGrid != null) pGrid2 = (CMethodEditorGrid*)((byte*)pGrid - 128);
-		else pGrid2 = null;
-		int result = bpa(pGrid2, ctType, h);
+		CMethodEditorGrid* grid;
+		if (pGrid != null) grid = (CMethodEditorGrid*)((byte*)pGrid - 128);
+		else grid = null;
+		int result = bpa(grid, ctType, h);
 		return result;
 	}
 
@@ -230,10 +230,10 @@ internal partial class Module1 : Native
 	/// </summary>
 	internal unsafe static int ExecutePasteRowCmd(CPasteRowCmd* h, CGXGridCore* pGrid, GXCmdType ctType)
 	{
-		CMethodEditorGrid* pGrid2;
-		if (pGrid != null) pGrid2 = (CMethodEditorGrid*)((byte*)pGrid - 128);
-		else pGrid2 = null;
-		int result = bpe(pGrid2, ctType, h);
+		CMethodEditorGrid* grid;
+		if (pGrid != null) grid = (CMethodEditorGrid*)((byte*)pGrid - 128);
+		else grid = null;
+		int result = bpe(grid, ctType, h);
 		return result;
 	}
 
