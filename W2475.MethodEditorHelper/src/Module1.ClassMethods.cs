@@ -6,7 +6,7 @@ internal partial class Module1
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool CEventGrid__Convert(CEventGrid* pEventGrid, ATL.CStringA* sChannel, int* nExternalPressureNumber, int* nExternalPressureDecimals)
     {
-        bool r1 = true;
+        bool result = true;
         // The selector picks one of four channel blocks, 0 to 3, inside the object held at offset
         // 1992. Any other value leaves both outputs at -1 and returns false.
         int nSelect = CEventGrid__ConvertSelect(pEventGrid, sChannel);
@@ -54,11 +54,11 @@ internal partial class Module1
 
             default:
                 // Only an out-of-range selector makes the result false.
-                r1 = false;
+                result = false;
                 break;
         }
 
-        return r1;
+        return result;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -189,8 +189,8 @@ internal partial class Module1
         // Pulls values from the controls first, so the check at offset 1172 reflects what the user
         // just entered before it enables or disables the command.
         CWnd__UpdateData((CWnd*)this_ptr, 1);
-        bool val = (*(int*)((nint)this_ptr + 1172) != 0);
-        CEventCmd__SetEnabled(*(int*)((nint)this_ptr + 1304), val);
+        bool bEnabled = (*(int*)((nint)this_ptr + 1172) != 0);
+        CEventCmd__SetEnabled(*(int*)((nint)this_ptr + 1304), bEnabled);
         // The owner at offset 192 is marked modified on every call, whether or not anything
         // changed.
         CMethodEditDlg__SetModified((CMethodEditDlg*)*(int*)((nint)this_ptr + 192), 1);
@@ -313,10 +313,10 @@ internal partial class Module1
 
     internal static unsafe void CMethodEditDlg__UpdateSliders(CMethodEditDlg* this_ptr)
     {
-        HWND__* hwndHitTest = (this_ptr != null) ? (HWND__*)*(int*)((nint)this_ptr + 32) : (HWND__*)0;
+        HWND__* hwndSelf = (this_ptr != null) ? (HWND__*)*(int*)((nint)this_ptr + 32) : (HWND__*)0;
         // Posting instead of sending defers the work until the current message has finished. The
         // window's own handle goes in lParam so the receiver's caller check matches.
-        PostMessageA((HWND__*)*(int*)((nint)this_ptr + 32), 0x432, 0x10C, (int)hwndHitTest);
+        PostMessageA((HWND__*)*(int*)((nint)this_ptr + 32), 0x432, 0x10C, (int)hwndSelf);
     }
 
     internal static unsafe int CMethodEditDlg__PreTranslateMessage(CMethodEditDlg* this_ptr, tagMSG* pMsg)
@@ -518,10 +518,10 @@ internal partial class Module1
     {
         // The member at offset 2216 is a tooltip control. It is activated and given every message
         // before normal dialog translation, so hover tips appear.
-        HWND__* hModeless = (HWND__*)*(int*)((nint)this_ptr + 2216 + 32);
-        SendMessageA(hModeless, 0x401, 1, 0);
-        HWND__* hModelessWnd = (HWND__*)*(int*)((nint)this_ptr + 2216 + 32);
-        SendMessageA(hModelessWnd, 0x407, 0, (int)pMsg);
+        HWND__* hwndToolTip = (HWND__*)*(int*)((nint)this_ptr + 2216 + 32);
+        SendMessageA(hwndToolTip, 0x401, 1, 0);
+        HWND__* hwndRelay = (HWND__*)*(int*)((nint)this_ptr + 2216 + 32);
+        SendMessageA(hwndRelay, 0x407, 0, (int)pMsg);
         return CDialog__PreTranslateMessage((CDialog*)this_ptr, pMsg);
     }
 
