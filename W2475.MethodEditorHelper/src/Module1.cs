@@ -17,13 +17,13 @@ internal partial class Module1 : Native
 
 	internal unsafe static void DestroyExceptionPtr(std.exception_ptr* h)
 	{
-		__ExceptionPtrDestroy((void*)h);
+		__ExceptionPtrDestroy(h);
 	}
 
 	[SpecialName]
 	internal unsafe static std.exception_ptr* CopyExceptionPtr(std.exception_ptr* h, std.exception_ptr* _Rhs)
 	{
-		__ExceptionPtrCopy((void*)h, (void*)_Rhs);
+		__ExceptionPtrCopy(h, _Rhs);
 		return h;
 	}
 
@@ -551,7 +551,7 @@ internal partial class Module1 : Native
 		}
 		else
 		{
-			result = (sbyte*)memcpy((void*)_First1, (void*)_First2, _Count);
+			result = (sbyte*)memcpy(_First1, _First2, _Count);
 		}
 		sbyte* result2 = result;
 		return result2;
@@ -566,7 +566,7 @@ internal partial class Module1 : Native
 		}
 		else
 		{
-			result = (sbyte*)memmove((void*)_First1, (void*)_First2, _Count);
+			result = (sbyte*)memmove(_First1, _First2, _Count);
 		}
 		sbyte* result2 = result;
 		return result2;
@@ -700,7 +700,7 @@ internal partial class Module1 : Native
 
 	internal unsafe static void AllocatorDeallocate(std.jd* h, sbyte* _Ptr, uint _Count)
 	{
-		brl((void*)_Ptr, _Count, 1u);
+		brl(_Ptr, _Count, 1u);
 	}
 
 	internal unsafe static uint* GetStringCapacity(std.dw* h)
@@ -791,7 +791,7 @@ internal partial class Module1 : Native
 
 	internal unsafe static void ReboundAllocatorDeallocate(std.js* h, sbyte* _Ptr, uint _Count)
 	{
-		brl((void*)_Ptr, _Count, 1u);
+		brl(_Ptr, _Count, 1u);
 	}
 
 	[SpecialName]
@@ -1111,7 +1111,7 @@ internal partial class Module1 : Native
 	internal unsafe static HICON__* ButtonSetIcon(CButton* h, HICON__* hIcon)
 	{
 		HWND__* hWnd = (HWND__*)*(int*)((byte*)h + 32);
-		HICON__* result = (HICON__*)(void*)SendMessageA(hWnd, 247u, 1u, hIcon);
+		HICON__* result = (HICON__*)SendMessageA(hWnd, 247u, 1u, hIcon);
 		return result;
 	}
 
@@ -1236,7 +1236,7 @@ internal partial class Module1 : Native
 	internal unsafe static ATL._ATL_MODULE70* AtlModule70Construct(ATL._ATL_MODULE70* h)
 	{
 		ATL.CComCriticalSection* ptr = (ATL.CComCriticalSection*)((byte*)h + 12);
-		memset((void*)ptr, 0, 24u);
+		memset(ptr, 0, 24u);
 		return h;
 	}
 
@@ -1315,7 +1315,7 @@ internal partial class Module1 : Native
 
 	internal unsafe static ATL.CComCriticalSection* CriticalSectionConstruct(ATL.CComCriticalSection* h)
 	{
-		memset((void*)h, 0, 24u);
+		memset(h, 0, 24u);
 		return h;
 	}
 
