@@ -79,8 +79,7 @@ internal partial class Module1 : Native
 		VariantInit((tagVARIANT*)h);
 		int hr = VariantCopy((tagVARIANT*)h, (tagVARIANT*)varSrc);
 		if (hr < 0) _com_issue_error(hr);
-		_variant_t* result = h;
-		return result;
+		return h;
 	}
 
 	internal unsafe static CRuntimeClass* GetClearTableCmdClass()
@@ -490,8 +489,7 @@ internal partial class Module1 : Native
 				ThrowHResult(unchecked((int)0x8007000E));
 			}
 		}
-		ATL.CComBSTR* result = h;
-		return result;
+		return h;
 	}
 
 	internal unsafe static void BstrFree(ATL.CComBSTR* h)
@@ -517,8 +515,7 @@ internal partial class Module1 : Native
 
 	internal unsafe static CObject* ObjectIdentity(CObject* h)
 	{
-		CObject* result = h;
-		return result;
+		return h;
 	}
 
 	internal unsafe static void FreeObject(void* p)
@@ -553,8 +550,7 @@ internal partial class Module1 : Native
 		{
 			result = (sbyte*)memcpy(_First1, _First2, _Count);
 		}
-		sbyte* result2 = result;
-		return result2;
+		return result;
 	}
 
 	internal unsafe static sbyte* MoveChars(sbyte* _First1, sbyte* _First2, uint _Count)
@@ -568,8 +564,7 @@ internal partial class Module1 : Native
 		{
 			result = (sbyte*)memmove(_First1, _First2, _Count);
 		}
-		sbyte* result2 = result;
-		return result2;
+		return result;
 	}
 
 	internal unsafe static void AssignChar(sbyte* _Left, sbyte* _Right)
@@ -621,8 +616,7 @@ internal partial class Module1 : Native
 				}
 			}
 		}
-		void *result = p;
-		return result;
+		return p;
 	}
 
 	internal unsafe static void AboutBoxDoDataExchange(CAboutBoxDlg *h, CDataExchange* pDX)
@@ -694,8 +688,7 @@ internal partial class Module1 : Native
 
 	internal unsafe static std.js* AllocatorCopy(std.js* h, std.js* _Al)
 	{
-		std.js* result = h;
-		return result;
+		return h;
 	}
 
 	internal unsafe static void AllocatorDeallocate(std.jd* h, sbyte* _Ptr, uint _Count)
@@ -832,8 +825,7 @@ internal partial class Module1 : Native
 
 	internal unsafe static std.jd* MoveAllocator(std.jd* _Arg)
 	{
-		std.jd* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static std.dw* StringValConstruct(std.dw* h, std.jd* _Al)
@@ -854,8 +846,7 @@ internal partial class Module1 : Native
 
 	internal unsafe static sbyte* ForwardChars(sbyte* _Val)
 	{
-		sbyte* result = _Val;
-		return result;
+		return _Val;
 	}
 
 	/// <summary>
@@ -885,8 +876,7 @@ internal partial class Module1 : Native
 
 	internal unsafe static std.jd* ForwardAllocator(std.jd* _Arg)
 	{
-		std.jd* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static std.dz* CharStringValConstruct(std.dz* h, std._One_then_variadic_args_t __unnamed000, std.jd* _Val1)
@@ -898,8 +888,7 @@ internal partial class Module1 : Native
 
 	internal unsafe static std.js* ForwardReboundAllocator(std.js* _Arg)
 	{
-		std.js* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static void ReboundAllocatorDestroyStatic(std.js* _Al, sbyte** _Ptr)
@@ -908,14 +897,12 @@ internal partial class Module1 : Native
 
 	internal unsafe static sbyte* UnfancyPointer(sbyte* _Val, std.an __unnamed001)
 	{
-		sbyte* result = _Val;
-		return result;
+		return _Val;
 	}
 
 	internal unsafe static sbyte** ForwardPointer(sbyte** _Arg)
 	{
-		sbyte** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static void ReboundAllocatorConstructStatic(std.js* _Al, sbyte** _Ptr, sbyte** h)
@@ -965,8 +952,7 @@ internal partial class Module1 : Native
 
 	internal unsafe static void* @new(uint _Size, void* _Where)
 	{
-		void* result = _Where;
-		return result;
+		return _Where;
 	}
 
 	internal unsafe static CMethodEditDlg* GetParentDialog(CAnalogOutPage* h)
@@ -1287,14 +1273,12 @@ internal partial class Module1 : Native
 
 	internal unsafe static IUnknown* ForwardUnknown(IUnknown* h)
 	{
-		IUnknown* result = h;
-		return result;
+		return h;
 	}
 
 	internal unsafe static IRegistrarBase* ForwardRegistrar(IRegistrarBase* h)
 	{
-		IRegistrarBase* result = h;
-		return result;
+		return h;
 	}
 
 	internal unsafe static ATL.mp* GuidVectorConstruct(ATL.mp* h)
