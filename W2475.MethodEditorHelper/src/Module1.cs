@@ -854,16 +854,9 @@ internal partial class Module1 : Native
 	/// </summary>
 	internal unsafe static void AllocatorConstruct(std.jd* h, sbyte** _Ptr, sbyte** n)
 	{
-		sbyte** ptr = _Ptr;
-		sbyte** ptr2;
-		if (ptr != null)
+		if (_Ptr != null)
 		{
-			*(int*)ptr = *(int*)n;
-			ptr2 = ptr;
-		}
-		else
-		{
-			ptr2 = null;
+			*(int*)_Ptr = *(int*)n;
 		}
 	}
 
@@ -907,16 +900,9 @@ internal partial class Module1 : Native
 
 	internal unsafe static void ReboundAllocatorConstructStatic(std.js* _Al, sbyte** _Ptr, sbyte** h)
 	{
-		sbyte** ptr = _Ptr;
-		sbyte** ptr2;
-		if (ptr != null)
+		if (_Ptr != null)
 		{
-			*(int*)ptr = *(int*)h;
-			ptr2 = ptr;
-		}
-		else
-		{
-			ptr2 = null;
+			*(int*)_Ptr = *(int*)h;
 		}
 	}
 
@@ -931,16 +917,9 @@ internal partial class Module1 : Native
 
 	internal unsafe static void ReboundAllocatorConstruct(std.js* h, sbyte** _Ptr, sbyte** n)
 	{
-		sbyte** ptr = _Ptr;
-		sbyte** ptr2;
-		if (ptr != null)
+		if (_Ptr != null)
 		{
-			*(int*)ptr = *(int*)n;
-			ptr2 = ptr;
-		}
-		else
-		{
-			ptr2 = null;
+			*(int*)_Ptr = *(int*)n;
 		}
 	}
 
