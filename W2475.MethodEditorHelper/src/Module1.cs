@@ -852,11 +852,11 @@ internal partial class Module1 : Native
 	/// <summary>
 	/// Stores the pointer value only when the target slot is non-null. A null target does nothing.
 	/// </summary>
-	internal unsafe static void AllocatorConstruct(std.jd* h, sbyte** _Ptr, sbyte** n)
+	internal unsafe static void AllocatorConstruct(std.jd* h, sbyte** _Ptr, sbyte** _Val)
 	{
 		if (_Ptr != null)
 		{
-			*(int*)_Ptr = *(int*)n;
+			*(int*)_Ptr = *(int*)_Val;
 		}
 	}
 
@@ -898,11 +898,11 @@ internal partial class Module1 : Native
 		return _Arg;
 	}
 
-	internal unsafe static void ReboundAllocatorConstructStatic(std.js* _Al, sbyte** _Ptr, sbyte** h)
+	internal unsafe static void ReboundAllocatorConstructStatic(std.js* _Al, sbyte** _Ptr, sbyte** _Val)
 	{
 		if (_Ptr != null)
 		{
-			*(int*)_Ptr = *(int*)h;
+			*(int*)_Ptr = *(int*)_Val;
 		}
 	}
 
@@ -915,11 +915,11 @@ internal partial class Module1 : Native
 	{
 	}
 
-	internal unsafe static void ReboundAllocatorConstruct(std.js* h, sbyte** _Ptr, sbyte** n)
+	internal unsafe static void ReboundAllocatorConstruct(std.js* h, sbyte** _Ptr, sbyte** _Val)
 	{
 		if (_Ptr != null)
 		{
-			*(int*)_Ptr = *(int*)n;
+			*(int*)_Ptr = *(int*)_Val;
 		}
 	}
 
