@@ -42,8 +42,7 @@ internal partial class Module1 : Native
 	{
 		if (_Parent != null)
 		{
-            std._Container_proxy* p = (std._Container_proxy*)*(int*)_Parent;
-            *(int*)h = (int)p;
+            *(int*)h = *(int*)_Parent;
         }
 	}
 
