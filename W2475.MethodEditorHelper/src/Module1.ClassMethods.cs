@@ -754,7 +754,7 @@ internal partial class Module1
         }
 
         VariantClear((tagVARIANT*)this_ptr);
-        *(short*)this_ptr = 0;
+        *(short*)this_ptr = (short)VarEnum.VT_EMPTY;
 
         int hr = VariantCopy((tagVARIANT*)this_ptr, (tagVARIANT*)varSrc);
 
@@ -762,7 +762,7 @@ internal partial class Module1
         // defined state before the exception is thrown.
         if (hr < 0)
         {
-            *(short*)this_ptr = 10;
+            *(short*)this_ptr = (short)VarEnum.VT_ERROR;
             *(int*)((nint)this_ptr + 8) = hr;
             AtlThrowImpl(hr);
         }
@@ -781,7 +781,7 @@ internal partial class Module1
 
         if (hr < 0)
         {
-            *(short*)this_ptr = 10;
+            *(short*)this_ptr = (short)VarEnum.VT_ERROR;
             *(int*)((nint)this_ptr + 8) = hr;
             AtlThrowImpl(hr);
         }
