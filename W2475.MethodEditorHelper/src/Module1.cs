@@ -763,7 +763,7 @@ internal partial class Module1 : Native
 	/// </summary>
 	internal unsafe static uint StringMaxSize(std.dp* h)
 	{
-		uint result = 4294967295u;
+		uint result = uint.MaxValue;
 		if (result <= 1u)
 		{
 			result = 1u;
