@@ -17,13 +17,13 @@ internal partial class Module1 : Native
 
 	internal unsafe static void DestroyExceptionPtr(std.exception_ptr* h)
 	{
-		__ExceptionPtrDestroy((void*)h);
+		__ExceptionPtrDestroy(h);
 	}
 
 	[SpecialName]
 	internal unsafe static std.exception_ptr* CopyExceptionPtr(std.exception_ptr* h, std.exception_ptr* _Rhs)
 	{
-		__ExceptionPtrCopy((void*)h, (void*)_Rhs);
+		__ExceptionPtrCopy(h, _Rhs);
 		return h;
 	}
 
@@ -42,8 +42,7 @@ internal partial class Module1 : Native
 	{
 		if (_Parent != null)
 		{
-            std._Container_proxy* p = (std._Container_proxy*)*(int*)_Parent;
-            *(int*)h = (int)p;
+            *(int*)h = *(int*)_Parent;
         }
 	}
 
@@ -77,10 +76,9 @@ internal partial class Module1 : Native
 	internal unsafe static _variant_t* VariantCopyConstruct(_variant_t* h, _variant_t* varSrc)
 	{
 		VariantInit((tagVARIANT*)h);
-		int num = VariantCopy((tagVARIANT*)h, (tagVARIANT*)varSrc);
-		if (num < 0) _com_issue_error(num);
-		_variant_t* result = h;
-		return result;
+		int hr = VariantCopy((tagVARIANT*)h, (tagVARIANT*)varSrc);
+		if (hr < 0) _com_issue_error(hr);
+		return h;
 	}
 
 	internal unsafe static CRuntimeClass* GetClearTableCmdClass()
@@ -135,10 +133,10 @@ internal partial class Module1 : Native
 	/// </summary>
 	internal unsafe static int ExecutePasteTableCmd(CPasteTableCmd* h, CGXGridCore* pGrid, GXCmdType ctType)
 	{
-		CMethodEditorGrid* pGrid2;
-		if (pGrid != null) pGrid2 = (CMethodEditorGrid*)((byte*)pGrid - 128);
-		else pGrid2 = null;
-		int result = bos(pGrid2, ctType, h);
+		CMethodEditorGrid* grid;
+		if (pGrid != null) grid = (CMethodEditorGrid*)((byte*)pGrid - 128);
+		else grid = null;
+		int result = bos(grid, ctType, h);
 		return result;
 	}
 
@@ -154,10 +152,10 @@ internal partial class Module1 : Native
 	/// </summary>
 	internal unsafe static int ExecuteDeleteRowCmd(CDeleteRowCmd* h, CGXGridCore* pGrid, GXCmdType ctType)
 	{
-		CMethodEditorGrid* pGrid2;
-		if (pGrid != null) pGrid2 = (CMethodEditorGrid*)((byte*)pGrid - 128);
-		else pGrid2 = null;
-		int result = bow(pGrid2, ctType, h);
+		CMethodEditorGrid* grid;
+		if (pGrid != null) grid = (CMethodEditorGrid*)((byte*)pGrid - 128);
+		else grid = null;
+		int result = bow(grid, ctType, h);
 		return result;
 	}
 
@@ -173,10 +171,10 @@ internal partial class Module1 : Native
 	/// </summary>
 	internal unsafe static int ExecuteAppendRowCmd(CAppendRowCmd* h, CGXGridCore* pGrid, GXCmdType ctType)
 	{
-		CMethodEditorGrid* pGrid2;
-		if (pGrid != null) pGrid2 = (CMethodEditorGrid*)((byte*)pGrid - 128);
-		else pGrid2 = null;
-		int result = boj(pGrid2, ctType, h);
+		CMethodEditorGrid* grid;
+		if (pGrid != null) grid = (CMethodEditorGrid*)((byte*)pGrid - 128);
+		else grid = null;
+		int result = boj(grid, ctType, h);
 		return result;
 	}
 
@@ -192,10 +190,10 @@ internal partial class Module1 : Native
 	/// </summary>
 	internal unsafe static int ExecuteInsertRowCmd(CInsertRowCmd* h, CGXGridCore* pGrid, GXCmdType ctType)
 	{
-		CMethodEditorGrid* pGrid2;
-		if (pGrid != null) pGrid2 = (CMethodEditorGrid*)((byte*)pGrid - 128);
-		else pGrid2 = null;
-		int result = boe(pGrid2, ctType, h);
+		CMethodEditorGrid* grid;
+		if (pGrid != null) grid = (CMethodEditorGrid*)((byte*)pGrid - 128);
+		else grid = null;
+		int result = boe(grid, ctType, h);
 		return result;
 	}
 
@@ -211,10 +209,10 @@ internal partial class Module1 : Native
 	/// </summary>
 	internal unsafe static int ExecuteCutRowCmd(CCutRowCmd* h, CGXGridCore* pGrid, GXCmdType ctType)
 	{
-		CMethodEditorGrid* pGrid2;
-		if (pGrid != null) pGrid2 = (CMethodEditorGrid*)((byte*)pGrid - 128);
-		else pGrid2 = null;
-		int result = bpa(pGrid2, ctType, h);
+		CMethodEditorGrid* grid;
+		if (pGrid != null) grid = (CMethodEditorGrid*)((byte*)pGrid - 128);
+		else grid = null;
+		int result = bpa(grid, ctType, h);
 		return result;
 	}
 
@@ -230,10 +228,10 @@ internal partial class Module1 : Native
 	/// </summary>
 	internal unsafe static int ExecutePasteRowCmd(CPasteRowCmd* h, CGXGridCore* pGrid, GXCmdType ctType)
 	{
-		CMethodEditorGrid* pGrid2;
-		if (pGrid != null) pGrid2 = (CMethodEditorGrid*)((byte*)pGrid - 128);
-		else pGrid2 = null;
-		int result = bpe(pGrid2, ctType, h);
+		CMethodEditorGrid* grid;
+		if (pGrid != null) grid = (CMethodEditorGrid*)((byte*)pGrid - 128);
+		else grid = null;
+		int result = bpe(grid, ctType, h);
 		return result;
 	}
 
@@ -255,7 +253,7 @@ internal partial class Module1 : Native
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool GridIsValidNumber(CMethodEditorGrid* h, ATL.am* newValue)
 	{
-		int num = 0;
+		int separatorCount = 0;
 
 		dek(newValue);
 		sbyte decimalSeparator = dei();
@@ -263,30 +261,30 @@ internal partial class Module1 : Native
 		// where the locale uses another character. This rewrites the caller's string in place.
 		dem(newValue, 46, decimalSeparator);
 
-		sbyte *ptr2 = dgz((ATL.dv*)newValue);
+		sbyte *pch = dgz((ATL.dv*)newValue);
 
 		// An empty cell is not a number. This test runs before the sign is skipped, so "+" alone
 		// still reaches the loop and passes.
-		if (*ptr2 == 0)
+		if (*pch == 0)
 		{
 			return false;
 		}
 
-		if (*ptr2 == 43 || *ptr2 == 45)
+		if (*pch == '+' || *pch == '-')
 		{
-			ptr2++;
+			pch++;
 		}
 
-		while (*ptr2 != 0)
+		while (*pch != 0)
 		{
-			if ((*ptr2 >= 48 && *ptr2 <= 57) || *ptr2 == decimalSeparator)
+			if ((*pch >= '0' && *pch <= '9') || *pch == decimalSeparator)
 			{
-				if (*ptr2 == decimalSeparator)
+				if (*pch == decimalSeparator)
 				{
-					num++;
+					separatorCount++;
 				}
 
-				ptr2++;
+				pch++;
 
 				continue;
 			}
@@ -297,7 +295,7 @@ internal partial class Module1 : Native
 		}
 		// More than one separator is rejected only after the whole string has been scanned,
 		// because the loop counts separators rather than stopping at the first extra one.
-		if (num > 1) return false;
+		if (separatorCount > 1) return false;
 		return true;
 	}
 
@@ -490,8 +488,7 @@ internal partial class Module1 : Native
 				ThrowHResult(unchecked((int)0x8007000E));
 			}
 		}
-		ATL.CComBSTR* result = h;
-		return result;
+		return h;
 	}
 
 	internal unsafe static void BstrFree(ATL.CComBSTR* h)
@@ -517,8 +514,7 @@ internal partial class Module1 : Native
 
 	internal unsafe static CObject* ObjectIdentity(CObject* h)
 	{
-		CObject* result = h;
-		return result;
+		return h;
 	}
 
 	internal unsafe static void FreeObject(void* p)
@@ -551,10 +547,9 @@ internal partial class Module1 : Native
 		}
 		else
 		{
-			result = (sbyte*)memcpy((void*)_First1, (void*)_First2, _Count);
+			result = (sbyte*)memcpy(_First1, _First2, _Count);
 		}
-		sbyte* result2 = result;
-		return result2;
+		return result;
 	}
 
 	internal unsafe static sbyte* MoveChars(sbyte* _First1, sbyte* _First2, uint _Count)
@@ -566,10 +561,9 @@ internal partial class Module1 : Native
 		}
 		else
 		{
-			result = (sbyte*)memmove((void*)_First1, (void*)_First2, _Count);
+			result = (sbyte*)memmove(_First1, _First2, _Count);
 		}
-		sbyte* result2 = result;
-		return result2;
+		return result;
 	}
 
 	internal unsafe static void AssignChar(sbyte* _Left, sbyte* _Right)
@@ -590,39 +584,38 @@ internal partial class Module1 : Native
 			{
 				dhk();
 			}
-			uint num = _Count * _Sz;
+			uint size = _Count * _Sz;
 			// Blocks of 4096 bytes or more get 35 extra bytes so the pointer can be rounded up to
 			// a 32-byte boundary. The raw pointer is stored in the word just below the returned
 			// one, so the matching free must read it from there. For example, a raw block at
 			// 0x1004 gives p = 0x1020, and 0x1004 is stored at 0x101C.
-			if (_Try_aligned_allocation && 4096u <= num)
+			if (_Try_aligned_allocation && 4096u <= size)
 			{
-				uint num2 = num + 35u;
-				// If adding 35 wraps past 2^32-1 the sum comes out no larger than num, and that is
+				uint paddedSize = size + 35u;
+				// If adding 35 wraps past 2^32-1 the sum comes out no larger than size, and that is
 				// treated as a size overflow.
-				if (num2 <= num)
+				if (paddedSize <= size)
 				{
 					dhk();
 				}
-				uint num3 = (uint)@new(num2);
-				if (num3 == 0u)
+				uint rawBlock = (uint)@new(paddedSize);
+				if (rawBlock == 0u)
 				{
 					_invalid_parameter_noinfo_noreturn();
 				}
-				p = (void*)((num3 + 35u) & 4294967264u);
-				*(int*)((byte*)p - 4) = (int)num3;
+				p = (void*)((rawBlock + 35u) & 4294967264u);
+				*(int*)((byte*)p - 4) = (int)rawBlock;
 			}
 			else
 			{
-				p = @new(num);
+				p = @new(size);
 				if (p == null)
 				{
 					_invalid_parameter_noinfo_noreturn();
 				}
 			}
 		}
-		void *result = p;
-		return result;
+		return p;
 	}
 
 	internal unsafe static void AboutBoxDoDataExchange(CAboutBoxDlg *h, CDataExchange* pDX)
@@ -694,13 +687,12 @@ internal partial class Module1 : Native
 
 	internal unsafe static std.js* AllocatorCopy(std.js* h, std.js* _Al)
 	{
-		std.js* result = h;
-		return result;
+		return h;
 	}
 
 	internal unsafe static void AllocatorDeallocate(std.jd* h, sbyte* _Ptr, uint _Count)
 	{
-		brl((void*)_Ptr, _Count, 1u);
+		brl(_Ptr, _Count, 1u);
 	}
 
 	internal unsafe static uint* GetStringCapacity(std.dw* h)
@@ -741,14 +733,14 @@ internal partial class Module1 : Native
 	internal unsafe static uint StringClampSuffixSize(std.dp* h, uint _Off, uint _Size)
 	{
 		uint result;
-		uint num = (uint)*(int*)((byte*)h + 16) - _Off;
-		if (_Size <= num)
+		uint remaining = (uint)*(int*)((byte*)h + 16) - _Off;
+		if (_Size <= remaining)
 		{
 			result = _Size;
 		}
 		else
 		{
-			result = num;
+			result = remaining;
 		}
 		return result;
 	}
@@ -771,7 +763,7 @@ internal partial class Module1 : Native
 	/// </summary>
 	internal unsafe static uint StringMaxSize(std.dp* h)
 	{
-		uint result = 4294967295u;
+		uint result = uint.MaxValue;
 		if (result <= 1u)
 		{
 			result = 1u;
@@ -791,7 +783,7 @@ internal partial class Module1 : Native
 
 	internal unsafe static void ReboundAllocatorDeallocate(std.js* h, sbyte* _Ptr, uint _Count)
 	{
-		brl((void*)_Ptr, _Count, 1u);
+		brl(_Ptr, _Count, 1u);
 	}
 
 	[SpecialName]
@@ -832,8 +824,7 @@ internal partial class Module1 : Native
 
 	internal unsafe static std.jd* MoveAllocator(std.jd* _Arg)
 	{
-		std.jd* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static std.dw* StringValConstruct(std.dw* h, std.jd* _Al)
@@ -854,25 +845,17 @@ internal partial class Module1 : Native
 
 	internal unsafe static sbyte* ForwardChars(sbyte* _Val)
 	{
-		sbyte* result = _Val;
-		return result;
+		return _Val;
 	}
 
 	/// <summary>
 	/// Stores the pointer value only when the target slot is non-null. A null target does nothing.
 	/// </summary>
-	internal unsafe static void AllocatorConstruct(std.jd* h, sbyte** _Ptr, sbyte** n)
+	internal unsafe static void AllocatorConstruct(std.jd* h, sbyte** _Ptr, sbyte** _Val)
 	{
-		sbyte** ptr = _Ptr;
-		sbyte** ptr2;
-		if (ptr != null)
+		if (_Ptr != null)
 		{
-			*(int*)ptr = *(int*)n;
-			ptr2 = ptr;
-		}
-		else
-		{
-			ptr2 = null;
+			*(int*)_Ptr = *(int*)_Val;
 		}
 	}
 
@@ -885,8 +868,7 @@ internal partial class Module1 : Native
 
 	internal unsafe static std.jd* ForwardAllocator(std.jd* _Arg)
 	{
-		std.jd* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static std.dz* CharStringValConstruct(std.dz* h, std._One_then_variadic_args_t __unnamed000, std.jd* _Val1)
@@ -898,8 +880,7 @@ internal partial class Module1 : Native
 
 	internal unsafe static std.js* ForwardReboundAllocator(std.js* _Arg)
 	{
-		std.js* result = _Arg;
-		return result;
+		return _Arg;
 	}
 
 	internal unsafe static void ReboundAllocatorDestroyStatic(std.js* _Al, sbyte** _Ptr)
@@ -908,28 +889,19 @@ internal partial class Module1 : Native
 
 	internal unsafe static sbyte* UnfancyPointer(sbyte* _Val, std.an __unnamed001)
 	{
-		sbyte* result = _Val;
-		return result;
+		return _Val;
 	}
 
 	internal unsafe static sbyte** ForwardPointer(sbyte** _Arg)
 	{
-		sbyte** result = _Arg;
-		return result;
+		return _Arg;
 	}
 
-	internal unsafe static void ReboundAllocatorConstructStatic(std.js* _Al, sbyte** _Ptr, sbyte** h)
+	internal unsafe static void ReboundAllocatorConstructStatic(std.js* _Al, sbyte** _Ptr, sbyte** _Val)
 	{
-		sbyte** ptr = _Ptr;
-		sbyte** ptr2;
-		if (ptr != null)
+		if (_Ptr != null)
 		{
-			*(int*)ptr = *(int*)h;
-			ptr2 = ptr;
-		}
-		else
-		{
-			ptr2 = null;
+			*(int*)_Ptr = *(int*)_Val;
 		}
 	}
 
@@ -942,18 +914,11 @@ internal partial class Module1 : Native
 	{
 	}
 
-	internal unsafe static void ReboundAllocatorConstruct(std.js* h, sbyte** _Ptr, sbyte** n)
+	internal unsafe static void ReboundAllocatorConstruct(std.js* h, sbyte** _Ptr, sbyte** _Val)
 	{
-		sbyte** ptr = _Ptr;
-		sbyte** ptr2;
-		if (ptr != null)
+		if (_Ptr != null)
 		{
-			*(int*)ptr = *(int*)n;
-			ptr2 = ptr;
-		}
-		else
-		{
-			ptr2 = null;
+			*(int*)_Ptr = *(int*)_Val;
 		}
 	}
 
@@ -965,8 +930,7 @@ internal partial class Module1 : Native
 
 	internal unsafe static void* @new(uint _Size, void* _Where)
 	{
-		void* result = _Where;
-		return result;
+		return _Where;
 	}
 
 	internal unsafe static CMethodEditDlg* GetParentDialog(CAnalogOutPage* h)
@@ -1070,9 +1034,9 @@ internal partial class Module1 : Native
 	/// </summary>
 	internal unsafe static HelpKeyword* FindHelpKeyword(ly* h, sbyte* key)
 	{
-		for (int num = 0; num < *(int*)h; num++)
+		for (int i = 0; i < *(int*)h; i++)
 		{
-			HelpKeyword* keyword = (HelpKeyword*)*(int*)((byte*)h + 4 + num * 4);
+			HelpKeyword* keyword = (HelpKeyword*)*(int*)((byte*)h + 4 + i * 4);
 			if (deq((ATL.am*)((byte*)keyword + 4), key) == 0)
 			{
 				return keyword;
@@ -1111,7 +1075,7 @@ internal partial class Module1 : Native
 	internal unsafe static HICON__* ButtonSetIcon(CButton* h, HICON__* hIcon)
 	{
 		HWND__* hWnd = (HWND__*)*(int*)((byte*)h + 32);
-		HICON__* result = (HICON__*)(void*)SendMessageA(hWnd, 247u, 1u, hIcon);
+		HICON__* result = (HICON__*)SendMessageA(hWnd, 247u, 1u, hIcon);
 		return result;
 	}
 
@@ -1236,7 +1200,7 @@ internal partial class Module1 : Native
 	internal unsafe static ATL._ATL_MODULE70* AtlModule70Construct(ATL._ATL_MODULE70* h)
 	{
 		ATL.CComCriticalSection* ptr = (ATL.CComCriticalSection*)((byte*)h + 12);
-		memset((void*)ptr, 0, 24u);
+		memset(ptr, 0, 24u);
 		return h;
 	}
 
@@ -1287,14 +1251,12 @@ internal partial class Module1 : Native
 
 	internal unsafe static IUnknown* ForwardUnknown(IUnknown* h)
 	{
-		IUnknown* result = h;
-		return result;
+		return h;
 	}
 
 	internal unsafe static IRegistrarBase* ForwardRegistrar(IRegistrarBase* h)
 	{
-		IRegistrarBase* result = h;
-		return result;
+		return h;
 	}
 
 	internal unsafe static ATL.mp* GuidVectorConstruct(ATL.mp* h)
@@ -1315,7 +1277,7 @@ internal partial class Module1 : Native
 
 	internal unsafe static ATL.CComCriticalSection* CriticalSectionConstruct(ATL.CComCriticalSection* h)
 	{
-		memset((void*)h, 0, 24u);
+		memset(h, 0, 24u);
 		return h;
 	}
 
