@@ -48,19 +48,19 @@ namespace Talrelor.ACQUITY
         }
 
         /// <summary>Puts a button named name with the tool tip in the slot (in slot order).</summary>
-        public void AddButton(ToolButton b, string toolTip, string name)
+        public void AddButton(ToolButton toolButton, string toolTip, string name)
         {
             Slot slot;
-            if (!slots.TryGetValue(b, out slot))
+            if (!slots.TryGetValue(toolButton, out slot))
             {
                 slot = new Slot();
                 slot.Button = new ToolStripButton();
                 slot.Button.Click += delegate { ButtonClicked(slot); };
-                slots[b] = slot;
+                slots[toolButton] = slot;
                 int index = 0;
                 foreach (ToolButton other in slots.Keys)
                 {
-                    if (other < b)
+                    if (other < toolButton)
                         index++;
                 }
                 Items.Insert(index, slot.Button);
@@ -73,10 +73,10 @@ namespace Talrelor.ACQUITY
         }
 
         /// <summary>The delegate a click on the slot calls, with the instrument name as sender.</summary>
-        public void SetButtonDelegate(ToolButton b, ToolButtonDelegate d, string instrumentName)
+        public void SetButtonDelegate(ToolButton toolButton, ToolButtonDelegate handler, string instrumentName)
         {
-            Slot slot = slots[b];
-            slot.Delegate = d;
+            Slot slot = slots[toolButton];
+            slot.Delegate = handler;
             slot.InstrumentName = instrumentName;
         }
 
