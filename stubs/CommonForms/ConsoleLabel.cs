@@ -114,10 +114,10 @@ namespace Talrelor.ACQUITY
                 format.Trimming = StringTrimming.Word;
                 if (!wordWrap)
                     format.FormatFlags |= StringFormatFlags.NoWrap;
-                int a = (int)TextAlign;
+                int align = (int)TextAlign;
                 // ContentAlignment: bits 0-2 top, 4-6 middle, 8-10 bottom; left, center, right within each.
-                format.Alignment = (a & 0x111) != 0 ? StringAlignment.Near : (a & 0x222) != 0 ? StringAlignment.Center : StringAlignment.Far;
-                format.LineAlignment = a < 0x10 ? StringAlignment.Near : a < 0x100 ? StringAlignment.Center : StringAlignment.Far;
+                format.Alignment = (align & 0x111) != 0 ? StringAlignment.Near : (align & 0x222) != 0 ? StringAlignment.Center : StringAlignment.Far;
+                format.LineAlignment = align < 0x10 ? StringAlignment.Near : align < 0x100 ? StringAlignment.Center : StringAlignment.Far;
                 string text = DisplayText;
                 if (!wordWrap)
                     text = Ellipsize(e.Graphics, text, ClientSize.Width);
