@@ -83,7 +83,7 @@ internal partial class Module1 : Native
 
 	internal unsafe static CRuntimeClass* GetClearTableCmdClass()
 	{
-		CRuntimeClass* result = dgq();
+		CRuntimeClass* result = CGXCommand__GetThisClass();
 		return result;
 	}
 
@@ -98,13 +98,13 @@ internal partial class Module1 : Native
 		if (pGrid != null) grid = (CMethodEditorGrid*)((byte*)pGrid - 128);
 		else grid = null;
 
-		int result = bon(grid, ctType, h);
+		int result = CMethodEditorGrid__ExecuteClearTableCmd(grid, ctType, h);
 		return result;
 	}
 
 	internal unsafe static CRuntimeClass* GetCopyTableCmdClass()
 	{
-		CRuntimeClass* result = dgq();
+		CRuntimeClass* result = CGXCommand__GetThisClass();
 		return result;
 	}
 
@@ -117,13 +117,13 @@ internal partial class Module1 : Native
 		CMethodEditorGrid* grid;
 		if (pGrid != null) grid = (CMethodEditorGrid*)((byte*)pGrid - 128);
 		else grid = null;
-		int result = bor(grid, ctType, h);
+		int result = CMethodEditorGrid__ExecuteCopyTableCmd(grid, ctType, h);
 		return result;
 	}
 
 	internal unsafe static CRuntimeClass* GetPasteTableCmdClass()
 	{
-		CRuntimeClass* result = dgq();
+		CRuntimeClass* result = CGXCommand__GetThisClass();
 		return result;
 	}
 
@@ -136,13 +136,13 @@ internal partial class Module1 : Native
 		CMethodEditorGrid* grid;
 		if (pGrid != null) grid = (CMethodEditorGrid*)((byte*)pGrid - 128);
 		else grid = null;
-		int result = bos(grid, ctType, h);
+		int result = CMethodEditorGrid__ExecutePasteTableCmd(grid, ctType, h);
 		return result;
 	}
 
 	internal unsafe static CRuntimeClass* GetDeleteRowCmdClass()
 	{
-		CRuntimeClass* result = dgq();
+		CRuntimeClass* result = CGXCommand__GetThisClass();
 		return result;
 	}
 
@@ -155,13 +155,13 @@ internal partial class Module1 : Native
 		CMethodEditorGrid* grid;
 		if (pGrid != null) grid = (CMethodEditorGrid*)((byte*)pGrid - 128);
 		else grid = null;
-		int result = bow(grid, ctType, h);
+		int result = CMethodEditorGrid__ExecuteDeleteRowCmd(grid, ctType, h);
 		return result;
 	}
 
 	internal unsafe static CRuntimeClass* GetAppendRowCmdClass()
 	{
-		CRuntimeClass* result = dgq();
+		CRuntimeClass* result = CGXCommand__GetThisClass();
 		return result;
 	}
 
@@ -174,13 +174,13 @@ internal partial class Module1 : Native
 		CMethodEditorGrid* grid;
 		if (pGrid != null) grid = (CMethodEditorGrid*)((byte*)pGrid - 128);
 		else grid = null;
-		int result = boj(grid, ctType, h);
+		int result = CMethodEditorGrid__ExecuteAppendRowCmd(grid, ctType, h);
 		return result;
 	}
 
 	internal unsafe static CRuntimeClass* GetInsertRowCmdClass()
 	{
-		CRuntimeClass* result = dgq();
+		CRuntimeClass* result = CGXCommand__GetThisClass();
 		return result;
 	}
 
@@ -193,13 +193,13 @@ internal partial class Module1 : Native
 		CMethodEditorGrid* grid;
 		if (pGrid != null) grid = (CMethodEditorGrid*)((byte*)pGrid - 128);
 		else grid = null;
-		int result = boe(grid, ctType, h);
+		int result = CMethodEditorGrid__ExecuteInsertRowCmd(grid, ctType, h);
 		return result;
 	}
 
 	internal unsafe static CRuntimeClass* GetCutRowCmdClass()
 	{
-		CRuntimeClass* result = dgq();
+		CRuntimeClass* result = CGXCommand__GetThisClass();
 		return result;
 	}
 
@@ -212,13 +212,13 @@ internal partial class Module1 : Native
 		CMethodEditorGrid* grid;
 		if (pGrid != null) grid = (CMethodEditorGrid*)((byte*)pGrid - 128);
 		else grid = null;
-		int result = bpa(grid, ctType, h);
+		int result = CMethodEditorGrid__ExecuteCutRowCmd(grid, ctType, h);
 		return result;
 	}
 
 	internal unsafe static CRuntimeClass* GetPasteRowCmdClass()
 	{
-		CRuntimeClass* result = dgq();
+		CRuntimeClass* result = CGXCommand__GetThisClass();
 		return result;
 	}
 
@@ -231,18 +231,18 @@ internal partial class Module1 : Native
 		CMethodEditorGrid* grid;
 		if (pGrid != null) grid = (CMethodEditorGrid*)((byte*)pGrid - 128);
 		else grid = null;
-		int result = bpe(grid, ctType, h);
+		int result = CMethodEditorGrid__ExecutePasteRowCmd(grid, ctType, h);
 		return result;
 	}
 
 	internal unsafe static void DestroyInsertRowCmd(CInsertRowCmd* h)
 	{
-		dgg((CGXCommand*)h);
+		CGXCommand__Destroy((CGXCommand*)h);
 	}
 
 	internal unsafe static void DestroyAppendRowCmd(CAppendRowCmd* h)
 	{
-		dgg((CGXCommand*)h);
+		CGXCommand__Destroy((CGXCommand*)h);
 	}
 
 	/// <summary>
@@ -310,7 +310,7 @@ internal partial class Module1 : Native
 		}
 		else
 		{
-			dey((CGXGridCore*)h, nRow, nCol, flags, point);
+			CGXGridCore__OnCellClicked((CGXGridCore*)h, nRow, nCol, flags, point);
 			result = 1;
 		}
 		return result;

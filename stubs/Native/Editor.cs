@@ -34,17 +34,17 @@ public unsafe partial class Native
     protected static bool g_bFail;
 
     [DllImport(Editor)] protected static extern void Initialize();
-    [DllImport(Editor)] protected static extern int bon(CMethodEditorGrid* pGrid, GXCmdType ctType, CClearTableCmd* pCmd);
-    [DllImport(Editor)] protected static extern int bor(CMethodEditorGrid* pGrid, GXCmdType ctType, CCopyTableCmd* pCmd);
-    [DllImport(Editor)] protected static extern int bos(CMethodEditorGrid* pGrid, GXCmdType ctType, CPasteTableCmd* pCmd);
-    [DllImport(Editor)] protected static extern int bow(CMethodEditorGrid* pGrid, GXCmdType ctType, CDeleteRowCmd* pCmd);
-    [DllImport(Editor)] protected static extern int boj(CMethodEditorGrid* pGrid, GXCmdType ctType, CAppendRowCmd* pCmd);
-    [DllImport(Editor)] protected static extern int boe(CMethodEditorGrid* pGrid, GXCmdType ctType, CInsertRowCmd* pCmd);
-    [DllImport(Editor)] protected static extern int bpa(CMethodEditorGrid* pGrid, GXCmdType ctType, CCutRowCmd* pCmd);
-    [DllImport(Editor)] protected static extern int bpe(CMethodEditorGrid* pGrid, GXCmdType ctType, CPasteRowCmd* pCmd);
-    [DllImport(Editor)] protected static extern CRuntimeClass* dgq();
-    [DllImport(Editor)] protected static extern void dgg(CGXCommand* pThis);
-    [DllImport(Editor)] protected static extern int dey(CGXGridCore* pThis, uint nRow, uint nCol, uint flags, CPoint point);
+    [DllImport(Editor, EntryPoint = "bon")] protected static extern int CMethodEditorGrid__ExecuteClearTableCmd(CMethodEditorGrid* pGrid, GXCmdType ctType, CClearTableCmd* pCmd);
+    [DllImport(Editor, EntryPoint = "bor")] protected static extern int CMethodEditorGrid__ExecuteCopyTableCmd(CMethodEditorGrid* pGrid, GXCmdType ctType, CCopyTableCmd* pCmd);
+    [DllImport(Editor, EntryPoint = "bos")] protected static extern int CMethodEditorGrid__ExecutePasteTableCmd(CMethodEditorGrid* pGrid, GXCmdType ctType, CPasteTableCmd* pCmd);
+    [DllImport(Editor, EntryPoint = "bow")] protected static extern int CMethodEditorGrid__ExecuteDeleteRowCmd(CMethodEditorGrid* pGrid, GXCmdType ctType, CDeleteRowCmd* pCmd);
+    [DllImport(Editor, EntryPoint = "boj")] protected static extern int CMethodEditorGrid__ExecuteAppendRowCmd(CMethodEditorGrid* pGrid, GXCmdType ctType, CAppendRowCmd* pCmd);
+    [DllImport(Editor, EntryPoint = "boe")] protected static extern int CMethodEditorGrid__ExecuteInsertRowCmd(CMethodEditorGrid* pGrid, GXCmdType ctType, CInsertRowCmd* pCmd);
+    [DllImport(Editor, EntryPoint = "bpa")] protected static extern int CMethodEditorGrid__ExecuteCutRowCmd(CMethodEditorGrid* pGrid, GXCmdType ctType, CCutRowCmd* pCmd);
+    [DllImport(Editor, EntryPoint = "bpe")] protected static extern int CMethodEditorGrid__ExecutePasteRowCmd(CMethodEditorGrid* pGrid, GXCmdType ctType, CPasteRowCmd* pCmd);
+    [DllImport(Editor, EntryPoint = "dgq")] protected static extern CRuntimeClass* CGXCommand__GetThisClass();
+    [DllImport(Editor, EntryPoint = "dgg")] protected static extern void CGXCommand__Destroy(CGXCommand* pThis);
+    [DllImport(Editor, EntryPoint = "dey")] protected static extern int CGXGridCore__OnCellClicked(CGXGridCore* pThis, uint nRow, uint nCol, uint flags, CPoint point);
     [DllImport(Editor)] protected static extern void dek(ATL.am* pThis);
     [DllImport(Editor)] protected static extern sbyte dei();
     [DllImport(Editor)] protected static extern int dem(ATL.am* pThis, sbyte chOld, sbyte chNew);
