@@ -251,17 +251,17 @@ internal partial class Module1 : Native
 	/// passes. For example "-3.5" is accepted and "1.2.3" is rejected.
 	/// </summary>
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool GridIsValidNumber(CMethodEditorGrid* h, ATL.am* newValue)
+	internal unsafe static bool GridIsValidNumber(CMethodEditorGrid* h, ATL.CStringT* newValue)
 	{
 		int separatorCount = 0;
 
 		dek(newValue);
-		sbyte decimalSeparator = dei();
+		sbyte decimalSeparator = GetLocaleDecimalSeparator();
 		// Every '.' is replaced with the locale separator first, so a period is accepted even
 		// where the locale uses another character. This rewrites the caller's string in place.
-		dem(newValue, 46, decimalSeparator);
+		CStringT__Replace(newValue, 46, decimalSeparator);
 
-		sbyte *pch = dgz((ATL.dv*)newValue);
+		sbyte *pch = CSimpleStringT__GetString((ATL.CSimpleStringT*)newValue);
 
 		// An empty cell is not a number. This test runs before the sign is skipped, so "+" alone
 		// still reaches the loop and passes.
@@ -317,10 +317,10 @@ internal partial class Module1 : Native
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool StringEquals(ATL.am* str1, sbyte* psz2)
+	internal unsafe static bool StringEquals(ATL.CStringT* str1, sbyte* psz2)
 	{
 		bool result;
-		if (deq(str1, psz2) == 0)
+		if (CStringT__Compare(str1, psz2) == 0)
 		{
 			result = true;
 		}
@@ -332,10 +332,10 @@ internal partial class Module1 : Native
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool StringEquals(ATL.am* str1, ATL.am* str2)
+	internal unsafe static bool StringEquals(ATL.CStringT* str1, ATL.CStringT* str2)
 	{
 		bool result;
-		if (deq(str1, dgz((ATL.dv*)str2)) == 0)
+		if (CStringT__Compare(str1, CSimpleStringT__GetString((ATL.CSimpleStringT*)str2)) == 0)
 		{
 			result = true;
 		}
@@ -620,9 +620,9 @@ internal partial class Module1 : Native
 
 	internal unsafe static void AboutBoxDoDataExchange(CAboutBoxDlg *h, CDataExchange* pDX)
 	{
-		DDX_Text(pDX, 380, (ATL.am*)((byte*)h + 168));
-		DDX_Text(pDX, 381, (ATL.am*)((byte*)h + 172));
-		DDX_Text(pDX, 271, (ATL.am*)((byte*)h + 176));
+		DDX_Text(pDX, 380, (ATL.CStringT*)((byte*)h + 168));
+		DDX_Text(pDX, 381, (ATL.CStringT*)((byte*)h + 172));
+		DDX_Text(pDX, 271, (ATL.CStringT*)((byte*)h + 176));
 	}
 
 	internal unsafe static AFX_MSGMAP* AboutBoxGetMessageMap(CAboutBoxDlg* h)
@@ -981,7 +981,7 @@ internal partial class Module1 : Native
 		DDX_CBIndex(pDX, 333, (int*)((byte*)h + 0x390));
 		DDX_TalrelorXmlInt(pDX, 337, (int*)((byte*)h + 916));
 		DDX_Check(pDX, 339, (int*)((byte*)h + 920));
-		DDX_Text(pDX, 341, (ATL.am*)((byte*)h + 924));
+		DDX_Text(pDX, 341, (ATL.CStringT*)((byte*)h + 924));
 		DDX_Control(pDX, 387, (CWnd*)((byte*)h + 952));
 		DDX_Control(pDX, 331, (CWnd*)((byte*)h + 1080));
 		DDX_Control(pDX, 333, (CWnd*)((byte*)h + 1208));
@@ -993,7 +993,7 @@ internal partial class Module1 : Native
 		DDX_CBIndex(pDX, 334, (int*)((byte*)h + 936));
 		DDX_TalrelorXmlInt(pDX, 338, (int*)((byte*)h + 940));
 		DDX_Check(pDX, 340, (int*)((byte*)h + 944));
-		DDX_Text(pDX, 342, (ATL.am*)((byte*)h + 948));
+		DDX_Text(pDX, 342, (ATL.CStringT*)((byte*)h + 948));
 		DDX_Control(pDX, 388, (CWnd*)((byte*)h + 1720));
 		DDX_Control(pDX, 332, (CWnd*)((byte*)h + 1848));
 		DDX_Control(pDX, 334, (CWnd*)((byte*)h + 1976));
@@ -1037,7 +1037,7 @@ internal partial class Module1 : Native
 		for (int i = 0; i < *(int*)h; i++)
 		{
 			HelpKeyword* keyword = (HelpKeyword*)*(int*)((byte*)h + 4 + i * 4);
-			if (deq((ATL.am*)((byte*)keyword + 4), key) == 0)
+			if (CStringT__Compare((ATL.CStringT*)((byte*)keyword + 4), key) == 0)
 			{
 				return keyword;
 			}
@@ -1116,10 +1116,10 @@ internal partial class Module1 : Native
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal unsafe static bool StringNotEquals(ATL.am* str1, sbyte* psz2)
+	internal unsafe static bool StringNotEquals(ATL.CStringT* str1, sbyte* psz2)
 	{
 		bool result;
-		if (deq(str1, psz2) != 0)
+		if (CStringT__Compare(str1, psz2) != 0)
 		{
 			result = true;
 		}

@@ -29,8 +29,8 @@ namespace ATL
     public struct CTraceCategoryExD { }
     public struct CTraceCategoryExE { }
     public struct CAtlReleaseManagedClassFactories { }
-    public struct am { }
-    public struct dv { }
+    public struct CStringT { }
+    public struct CSimpleStringT { }
     public struct mn { }
     public struct mp { }
 }

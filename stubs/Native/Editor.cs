@@ -45,11 +45,11 @@ public unsafe partial class Native
     [DllImport(Editor, EntryPoint = "dgq")] protected static extern CRuntimeClass* CGXCommand__GetThisClass();
     [DllImport(Editor, EntryPoint = "dgg")] protected static extern void CGXCommand__Destroy(CGXCommand* pThis);
     [DllImport(Editor, EntryPoint = "dey")] protected static extern int CGXGridCore__OnCellClicked(CGXGridCore* pThis, uint nRow, uint nCol, uint flags, CPoint point);
-    [DllImport(Editor)] protected static extern void dek(ATL.am* pThis);
-    [DllImport(Editor)] protected static extern sbyte dei();
-    [DllImport(Editor)] protected static extern int dem(ATL.am* pThis, sbyte chOld, sbyte chNew);
-    [DllImport(Editor)] protected static extern int deq(ATL.am* pThis, sbyte* psz);
-    [DllImport(Editor)] protected static extern sbyte* dgz(ATL.dv* pThis);
+    [DllImport(Editor)] protected static extern void dek(ATL.CStringT* pThis);
+    [DllImport(Editor, EntryPoint = "dei")] protected static extern sbyte GetLocaleDecimalSeparator();
+    [DllImport(Editor, EntryPoint = "dem")] protected static extern int CStringT__Replace(ATL.CStringT* pThis, sbyte chOld, sbyte chNew);
+    [DllImport(Editor, EntryPoint = "deq")] protected static extern int CStringT__Compare(ATL.CStringT* pThis, sbyte* psz);
+    [DllImport(Editor, EntryPoint = "dgz")] protected static extern sbyte* CSimpleStringT__GetString(ATL.CSimpleStringT* pThis);
     [DllImport(Editor)] protected static extern void dhk();
     [DllImport(Editor)] protected static extern void brl(void* ptr, uint count, uint size);
     [DllImport(Editor)] protected static extern void bsq(std.dp* pThis, [MarshalAs(UnmanagedType.U1)] bool built, uint newSize);

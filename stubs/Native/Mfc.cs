@@ -35,7 +35,7 @@ public unsafe partial class Native
     [DllImport(Mfc)] protected static extern void AfxThrowMemoryException();
     [DllImport(Mfc)] protected static extern void AfxThrowOleException(int sc);
     [DllImport(Mfc)] protected static extern void DDX_Control(CDataExchange* pDX, int nIDC, CWnd* rControl);
-    [DllImport(Mfc)] protected static extern void DDX_Text(CDataExchange* pDX, int nIDC, ATL.am* value);
+    [DllImport(Mfc)] protected static extern void DDX_Text(CDataExchange* pDX, int nIDC, ATL.CStringT* value);
     [DllImport(Mfc)] protected static extern void DDX_Check(CDataExchange* pDX, int nIDC, int* value);
     [DllImport(Mfc)] protected static extern void DDX_CBIndex(CDataExchange* pDX, int nIDC, int* index);
     [DllImport(Mfc)] protected static extern CWnd* CWnd__FromHandle(HWND__* hWnd);
