@@ -572,8 +572,8 @@ internal partial class Module1 : Native
 	}
 
 	/// <summary>
-	/// Returns null for a zero count. When count times size would pass 2^32-1, dhk is called before
-	/// the multiply can wrap.
+	/// Returns null for a zero count. When count times size would pass 2^32-1,
+	/// ReportAllocationSizeOverflow is called before the multiply can wrap.
 	/// </summary>
 	internal unsafe static void* AllocateBytes(uint _Count, uint _Sz, [MarshalAs(UnmanagedType.U1)] bool _Try_aligned_allocation)
 	{
@@ -582,7 +582,7 @@ internal partial class Module1 : Native
 		{
 			if (uint.MaxValue / _Sz < _Count)
 			{
-				dhk();
+				ReportAllocationSizeOverflow();
 			}
 			uint size = _Count * _Sz;
 			// Blocks of 4096 bytes or more get 35 extra bytes so the pointer can be rounded up to
@@ -596,7 +596,7 @@ internal partial class Module1 : Native
 				// treated as a size overflow.
 				if (paddedSize <= size)
 				{
-					dhk();
+					ReportAllocationSizeOverflow();
 				}
 				uint rawBlock = (uint)@new(paddedSize);
 				if (rawBlock == 0u)
@@ -631,9 +631,9 @@ internal partial class Module1 : Native
 		return result;
 	}
 
-	internal unsafe static void StringDestroy(std.dp* h)
+	internal unsafe static void StringDestroy(std.basic_string* h)
 	{
-		bsq(h, true, 0u);
+		basic_string__Reset(h, true, 0u);
 	}
 
 	/// <summary>
@@ -641,87 +641,87 @@ internal partial class Module1 : Native
 	/// contents of _Right are copied in.
 	/// </summary>
 	[SpecialName]
-	internal unsafe static std.dp* StringCopyConstruct(std.dp* h, std.dp* _Right)
+	internal unsafe static std.basic_string* StringCopyConstruct(std.basic_string* h, std.basic_string* _Right)
 	{
 		*(int*)((byte*)h + 16) = 0;
 		*(int*)((byte*)h + 20) = 0;
-		bsq(h, false, 0u);
-		bsr(h, _Right, 0u, aig);
+		basic_string__Reset(h, false, 0u);
+		basic_string__Assign(h, _Right, 0u, npos);
 		return h;
 	}
 
-	internal unsafe static std.jd* AllocatorSelectOnCopy(std.jd* h, std.jd* n, std._Nil A_0)
+	internal unsafe static std.allocator* AllocatorSelectOnCopy(std.allocator* h, std.allocator* n, std._Nil A_0)
 	{
 		return n;
 	}
 
-	internal unsafe static uint* GetStringSize(std.dw* h)
+	internal unsafe static uint* GetStringSize(std._String_alloc* h)
 	{
 		uint* result = (uint*)((byte*)h + 16);
 		return result;
 	}
 
-	internal unsafe static std.jd* GetAllocator(std.dw* h)
+	internal unsafe static std.allocator* GetAllocator(std._String_alloc* h)
 	{
-		std.jd* result = (std.jd*)h;
+		std.allocator* result = (std.allocator*)h;
 		return result;
 	}
 
-	internal unsafe static std.jd* GetAllocatorConst(std.dw* h)
+	internal unsafe static std.allocator* GetAllocatorConst(std._String_alloc* h)
 	{
-		std.jd* result = (std.jd*)h;
+		std.allocator* result = (std.allocator*)h;
 		return result;
 	}
 
-	internal unsafe static std.jd* GetCharAllocator(std.dz* h)
+	internal unsafe static std.allocator* GetCharAllocator(std._Compressed_pair* h)
 	{
-		std.jd* result = (std.jd*)h;
+		std.allocator* result = (std.allocator*)h;
 		return result;
 	}
 
-	internal unsafe static std.jd* GetCharAllocatorConst(std.dz* h)
+	internal unsafe static std.allocator* GetCharAllocatorConst(std._Compressed_pair* h)
 	{
-		std.jd* result = (std.jd*)h;
+		std.allocator* result = (std.allocator*)h;
 		return result;
 	}
 
-	internal unsafe static std.js* AllocatorCopy(std.js* h, std.js* _Al)
+	internal unsafe static std._Rebound_allocator* AllocatorCopy(std._Rebound_allocator* h, std._Rebound_allocator* _Al)
 	{
 		return h;
 	}
 
-	internal unsafe static void AllocatorDeallocate(std.jd* h, sbyte* _Ptr, uint _Count)
+	internal unsafe static void AllocatorDeallocate(std.allocator* h, sbyte* _Ptr, uint _Count)
 	{
-		brl(_Ptr, _Count, 1u);
+		DeallocateBytes(_Ptr, _Count, 1u);
 	}
 
-	internal unsafe static uint* GetStringCapacity(std.dw* h)
+	internal unsafe static uint* GetStringCapacity(std._String_alloc* h)
 	{
 		uint* result = (uint*)((byte*)h + 20);
 		return result;
 	}
 
-	internal unsafe static uint* GetStringSizeConst(std.dw* h)
+	internal unsafe static uint* GetStringSizeConst(std._String_alloc* h)
 	{
 		uint* result = (uint*)((byte*)h + 16);
 		return result;
 	}
 
-	internal unsafe static std.dy._Bxty* GetStringBuffer(std.dw* h)
+	internal unsafe static std._String_val._Bxty* GetStringBuffer(std._String_alloc* h)
 	{
-		std.dy._Bxty* result = (std.dy._Bxty*)h;
+		std._String_val._Bxty* result = (std._String_val._Bxty*)h;
 		return result;
 	}
 
-	internal unsafe static std.dy* GetStringData(std.dw* h)
+	internal unsafe static std._String_val* GetStringData(std._String_alloc* h)
 	{
-		std.dy* result = (std.dy*)h;
+		std._String_val* result = (std._String_val*)h;
 		return result;
 	}
 
-	internal unsafe static std.dy* GetStringDataConst(std.dw* h)
+	internal unsafe static std._String_val* GetStringDataConst(std._String_alloc* h)
 	{
-		std.dy* result = (std.dy*)h;
+		std._String_val* result = (std._String_val*)h;
 		return result;
 	}
 
@@ -730,7 +730,7 @@ internal partial class Module1 : Native
 	/// 7 and a request of 5, the result is 3. _Off is assumed to be at most the size, because
 	/// otherwise the unsigned subtraction wraps.
 	/// </summary>
-	internal unsafe static uint StringClampSuffixSize(std.dp* h, uint _Off, uint _Size)
+	internal unsafe static uint StringClampSuffixSize(std.basic_string* h, uint _Off, uint _Size)
 	{
 		uint result;
 		uint remaining = (uint)*(int*)((byte*)h + 16) - _Off;
@@ -745,15 +745,15 @@ internal partial class Module1 : Native
 		return result;
 	}
 
-	internal unsafe static std.dy* GetCharStringData(std.dz* h)
+	internal unsafe static std._String_val* GetCharStringData(std._Compressed_pair* h)
 	{
-		std.dy* result = (std.dy*)h;
+		std._String_val* result = (std._String_val*)h;
 		return result;
 	}
 
-	internal unsafe static std.dy* GetCharStringDataConst(std.dz* h)
+	internal unsafe static std._String_val* GetCharStringDataConst(std._Compressed_pair* h)
 	{
-		std.dy* result = (std.dy*)h;
+		std._String_val* result = (std._String_val*)h;
 		return result;
 	}
 
@@ -761,7 +761,7 @@ internal partial class Module1 : Native
 	/// Returns 2^32-2, one less than the allocator's limit, so that room is always left for the
 	/// terminating null.
 	/// </summary>
-	internal unsafe static uint StringMaxSize(std.dp* h)
+	internal unsafe static uint StringMaxSize(std.basic_string* h)
 	{
 		uint result = uint.MaxValue;
 		if (result <= 1u)
@@ -781,65 +781,65 @@ internal partial class Module1 : Native
 		return h;
 	}
 
-	internal unsafe static void ReboundAllocatorDeallocate(std.js* h, sbyte* _Ptr, uint _Count)
+	internal unsafe static void ReboundAllocatorDeallocate(std._Rebound_allocator* h, sbyte* _Ptr, uint _Count)
 	{
-		brl(_Ptr, _Count, 1u);
+		DeallocateBytes(_Ptr, _Count, 1u);
 	}
 
 	[SpecialName]
-	internal unsafe static std.js* ReboundAllocatorCopy(std.js* h, std.js* A_0)
+	internal unsafe static std._Rebound_allocator* ReboundAllocatorCopy(std._Rebound_allocator* h, std._Rebound_allocator* A_0)
 	{
 		return h;
 	}
 
-	internal unsafe static uint AllocatorMaxSize(std.jd* h, std._Nil A_0)
+	internal unsafe static uint AllocatorMaxSize(std.allocator* h, std._Nil A_0)
 	{
 		uint result = uint.MaxValue;
 		return result;
 	}
 
-	internal unsafe static sbyte* AllocatorAllocate(std.jd* h, uint _Count)
+	internal unsafe static sbyte* AllocatorAllocate(std.allocator* h, uint _Count)
 	{
 		sbyte* result = (sbyte*)AllocateBytes(_Count, 1u, true);
 		return result;
 	}
 
-	internal unsafe static uint ReboundAllocatorMaxSizeStatic(std.js* _Al)
+	internal unsafe static uint ReboundAllocatorMaxSizeStatic(std._Rebound_allocator* _Al)
 	{
 		uint result = uint.MaxValue;
 		return result;
 	}
 
-	internal unsafe static sbyte* ReboundAllocatorAllocate(std.js* h, uint _Count)
+	internal unsafe static sbyte* ReboundAllocatorAllocate(std._Rebound_allocator* h, uint _Count)
 	{
 		sbyte* result = (sbyte*)AllocateBytes(_Count, 1u, true);
 		return result;
 	}
 
-	internal unsafe static uint ReboundAllocatorMaxSize(std.js* h)
+	internal unsafe static uint ReboundAllocatorMaxSize(std._Rebound_allocator* h)
 	{
 		uint result = uint.MaxValue;
 		return result;
 	}
 
-	internal unsafe static std.jd* MoveAllocator(std.jd* _Arg)
+	internal unsafe static std.allocator* MoveAllocator(std.allocator* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal unsafe static std.dw* StringValConstruct(std.dw* h, std.jd* _Al)
+	internal unsafe static std._String_alloc* StringValConstruct(std._String_alloc* h, std.allocator* _Al)
 	{
 		*(int*)((byte*)h + 16) = 0;
 		*(int*)((byte*)h + 20) = 0;
 		return h;
 	}
 
-	internal unsafe static std.jd* AllocatorConvert(std.jd* h, std.js* _Right)
+	internal unsafe static std.allocator* AllocatorConvert(std.allocator* h, std._Rebound_allocator* _Right)
 	{
 		return h;
 	}
 
-	internal unsafe static void AllocatorDestroy(std.jd* h, sbyte** _Ptr)
+	internal unsafe static void AllocatorDestroy(std.allocator* h, sbyte** _Ptr)
 	{
 	}
 
@@ -851,7 +851,7 @@ internal partial class Module1 : Native
 	/// <summary>
 	/// Stores the pointer value only when the target slot is non-null. A null target does nothing.
 	/// </summary>
-	internal unsafe static void AllocatorConstruct(std.jd* h, sbyte** _Ptr, sbyte** _Val)
+	internal unsafe static void AllocatorConstruct(std.allocator* h, sbyte** _Ptr, sbyte** _Val)
 	{
 		if (_Ptr != null)
 		{
@@ -859,31 +859,31 @@ internal partial class Module1 : Native
 		}
 	}
 
-	internal unsafe static std.dy* BxtyConstruct(std.dy* h)
+	internal unsafe static std._String_val* BxtyConstruct(std._String_val* h)
 	{
 		*(int*)((byte*)h + 16) = 0;
 		*(int*)((byte*)h + 20) = 0;
 		return h;
 	}
 
-	internal unsafe static std.jd* ForwardAllocator(std.jd* _Arg)
+	internal unsafe static std.allocator* ForwardAllocator(std.allocator* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal unsafe static std.dz* CharStringValConstruct(std.dz* h, std._One_then_variadic_args_t __unnamed000, std.jd* _Val1)
+	internal unsafe static std._Compressed_pair* CharStringValConstruct(std._Compressed_pair* h, std._One_then_variadic_args_t __unnamed000, std.allocator* _Val1)
 	{
 		*(int*)((byte*)h + 16) = 0;
 		*(int*)((byte*)h + 20) = 0;
 		return h;
 	}
 
-	internal unsafe static std.js* ForwardReboundAllocator(std.js* _Arg)
+	internal unsafe static std._Rebound_allocator* ForwardReboundAllocator(std._Rebound_allocator* _Arg)
 	{
 		return _Arg;
 	}
 
-	internal unsafe static void ReboundAllocatorDestroyStatic(std.js* _Al, sbyte** _Ptr)
+	internal unsafe static void ReboundAllocatorDestroyStatic(std._Rebound_allocator* _Al, sbyte** _Ptr)
 	{
 	}
 
@@ -897,7 +897,7 @@ internal partial class Module1 : Native
 		return _Arg;
 	}
 
-	internal unsafe static void ReboundAllocatorConstructStatic(std.js* _Al, sbyte** _Ptr, sbyte** _Val)
+	internal unsafe static void ReboundAllocatorConstructStatic(std._Rebound_allocator* _Al, sbyte** _Ptr, sbyte** _Val)
 	{
 		if (_Ptr != null)
 		{
@@ -905,16 +905,16 @@ internal partial class Module1 : Native
 		}
 	}
 
-	internal unsafe static std.jd* AllocatorRebind(std.jd* h, std.jd* _Right)
+	internal unsafe static std.allocator* AllocatorRebind(std.allocator* h, std.allocator* _Right)
 	{
 		return h;
 	}
 
-	internal unsafe static void ReboundAllocatorDestroy(std.js* h, sbyte** _Ptr)
+	internal unsafe static void ReboundAllocatorDestroy(std._Rebound_allocator* h, sbyte** _Ptr)
 	{
 	}
 
-	internal unsafe static void ReboundAllocatorConstruct(std.js* h, sbyte** _Ptr, sbyte** _Val)
+	internal unsafe static void ReboundAllocatorConstruct(std._Rebound_allocator* h, sbyte** _Ptr, sbyte** _Val)
 	{
 		if (_Ptr != null)
 		{

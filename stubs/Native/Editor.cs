@@ -50,10 +50,10 @@ public unsafe partial class Native
     [DllImport(Editor, EntryPoint = "dem")] protected static extern int CStringT__Replace(ATL.CStringT* pThis, sbyte chOld, sbyte chNew);
     [DllImport(Editor, EntryPoint = "deq")] protected static extern int CStringT__Compare(ATL.CStringT* pThis, sbyte* psz);
     [DllImport(Editor, EntryPoint = "dgz")] protected static extern sbyte* CSimpleStringT__GetString(ATL.CSimpleStringT* pThis);
-    [DllImport(Editor)] protected static extern void dhk();
-    [DllImport(Editor)] protected static extern void brl(void* ptr, uint count, uint size);
-    [DllImport(Editor)] protected static extern void bsq(std.dp* pThis, [MarshalAs(UnmanagedType.U1)] bool built, uint newSize);
-    [DllImport(Editor)] protected static extern void bsr(std.dp* pThis, std.dp* right, uint off, uint count);
+    [DllImport(Editor, EntryPoint = "dhk")] protected static extern void ReportAllocationSizeOverflow();
+    [DllImport(Editor, EntryPoint = "brl")] protected static extern void DeallocateBytes(void* ptr, uint count, uint size);
+    [DllImport(Editor, EntryPoint = "bsq")] protected static extern void basic_string__Reset(std.basic_string* pThis, [MarshalAs(UnmanagedType.U1)] bool built, uint newSize);
+    [DllImport(Editor, EntryPoint = "bsr")] protected static extern void basic_string__Assign(std.basic_string* pThis, std.basic_string* right, uint off, uint count);
     [DllImport(Editor)] protected static extern AFX_MSGMAP* bsi();
     [DllImport(Editor)] protected static extern AFX_MSGMAP* buv();
     [DllImport(Editor)] protected static extern int buj(CDialog* pThis, ushort nIDTemplate, CWnd* pParentWnd);

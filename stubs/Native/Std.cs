@@ -11,19 +11,19 @@ namespace std
     public struct _One_then_variadic_args_t { }
     public struct an { }
     public struct bn { }
-    public struct dp { }
-    public struct dw { }
-    public struct dy { public struct _Bxty { } }
-    public struct dz { }
-    public struct jd { }
-    public struct js { }
+    public struct basic_string { }
+    public struct _String_alloc { }
+    public struct _String_val { public struct _Bxty { } }
+    public struct _Compressed_pair { }
+    public struct allocator { }
+    public struct _Rebound_allocator { }
     public struct jt { }
 }
 
 public unsafe partial class Native
 {
     /// <summary>basic_string's npos.</summary>
-    protected static uint aig = uint.MaxValue;
+    protected static uint npos = uint.MaxValue;
 
     [DllImport("msvcp140.dll")] protected static extern void __ExceptionPtrDestroy(void* p);
     [DllImport("msvcp140.dll")] protected static extern void __ExceptionPtrCopy(void* p, void* rhs);
