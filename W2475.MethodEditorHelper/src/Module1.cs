@@ -627,7 +627,7 @@ internal partial class Module1 : Native
 
 	internal unsafe static AFX_MSGMAP* AboutBoxGetMessageMap(CAboutBoxDlg* h)
 	{
-		AFX_MSGMAP* result = bsi();
+		AFX_MSGMAP* result = CAboutBoxDlg__GetThisMessageMap();
 		return result;
 	}
 
@@ -924,7 +924,7 @@ internal partial class Module1 : Native
 
 	internal unsafe static int DialogCreate(CDialog *h, uint nIDTemplate, CWnd *pParentWnd)
 	{
-		int result = buj(h, (ushort)nIDTemplate, pParentWnd);
+		int result = CDialog__Create(h, (ushort)nIDTemplate, pParentWnd);
 		return result;
 	}
 
@@ -1009,7 +1009,7 @@ internal partial class Module1 : Native
 
 	internal unsafe static AFX_MSGMAP* AnalogOutGetMessageMap(CAnalogOutPage* h)
 	{
-		AFX_MSGMAP* result = buv();
+		AFX_MSGMAP* result = CAnalogOutPage__GetThisMessageMap();
 		return result;
 	}
 
@@ -1032,7 +1032,7 @@ internal partial class Module1 : Native
 	/// compared as strings stored 4 bytes into each entry. The first match is returned, or null
 	/// when there is none.
 	/// </summary>
-	internal unsafe static HelpKeyword* FindHelpKeyword(ly* h, sbyte* key)
+	internal unsafe static HelpKeyword* FindHelpKeyword(HelpKeywordTable* h, sbyte* key)
 	{
 		for (int i = 0; i < *(int*)h; i++)
 		{
@@ -1092,12 +1092,12 @@ internal partial class Module1 : Native
 
 	internal unsafe static void AppDestroy(CAcquityFLREditMgrApp* h)
 	{
-		dix((CWinApp*)h);
+		CWinApp__Destroy((CWinApp*)h);
 	}
 
 	internal unsafe static void OleModuleDestroy(COleControlModule* h)
 	{
-		dix((CWinApp*)h);
+		CWinApp__Destroy((CWinApp*)h);
 	}
 
 	/// <summary>
@@ -1107,11 +1107,11 @@ internal partial class Module1 : Native
 	internal unsafe static int AppExitInstance(CAcquityFLREditMgrApp* h)
 	{
 		GXForceTerminate();
-		if (apu != null)
+		if (g_hLoadedLibrary != null)
 		{
-			AfxFreeLibrary(apu);
+			AfxFreeLibrary(g_hLoadedLibrary);
 		}
-		int result = dir((COleControlModule*)h);
+		int result = COleControlModule__ExitInstance((COleControlModule*)h);
 		return result;
 	}
 
@@ -1210,7 +1210,7 @@ internal partial class Module1 : Native
 
 	internal unsafe static ATL.mn* AtlComModuleConstruct(ATL.mn* h)
 	{
-		bwy((ATL.CAtlModule*)h);
+		ATL__CAtlModule__CAtlModule((ATL.CAtlModule*)h);
 		return h;
 	}
 
@@ -1245,7 +1245,7 @@ internal partial class Module1 : Native
 
 	internal unsafe static int ComModuleUpdateRegistry(ATL.CComModule* h, uint nResID, int bRegister, ATL._ATL_REGMAP_ENTRY* pMapEntries)
 	{
-		int result = bxr((ATL.CAtlModule*)h, nResID, bRegister, pMapEntries);
+		int result = ATL__CAtlModule__UpdateRegistryFromResource((ATL.CAtlModule*)h, nResID, bRegister, pMapEntries);
 		return result;
 	}
 
@@ -1259,7 +1259,7 @@ internal partial class Module1 : Native
 		return h;
 	}
 
-	internal unsafe static ATL.mp* GuidVectorConstruct(ATL.mp* h)
+	internal unsafe static ATL.CGuidVector* GuidVectorConstruct(ATL.CGuidVector* h)
 	{
 		*(int*)h = 0;
 		*(int*)((byte*)h + 4) = 0;

@@ -32,7 +32,7 @@ namespace ATL
     public struct CStringT { }
     public struct CSimpleStringT { }
     public struct mn { }
-    public struct mp { }
+    public struct CGuidVector { }
 }
 
 public struct _bstr_t { public struct Data_t { } }

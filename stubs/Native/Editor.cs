@@ -21,14 +21,14 @@ public struct TalrelorXmlEnum { }
 public struct TalrelorXmlFloat { }
 public struct W2475XmlMethod { }
 public struct HelpKeyword { }
-public struct ly { }
+public struct HelpKeywordTable { }
 
 public unsafe partial class Native
 {
     const string Editor = "W2475MethodEditor.dll";
 
     /// <summary>The library the application loaded, freed on exit.</summary>
-    protected static HINSTANCE__* apu;
+    protected static HINSTANCE__* g_hLoadedLibrary;
     /// <summary>CMethodEditDlg::PreTranslateMessage's re-entry flag.</summary>
     protected static bool m_bInProcess;
     protected static bool g_bFail;
@@ -54,14 +54,14 @@ public unsafe partial class Native
     [DllImport(Editor, EntryPoint = "brl")] protected static extern void DeallocateBytes(void* ptr, uint count, uint size);
     [DllImport(Editor, EntryPoint = "bsq")] protected static extern void basic_string__Reset(std.basic_string* pThis, [MarshalAs(UnmanagedType.U1)] bool built, uint newSize);
     [DllImport(Editor, EntryPoint = "bsr")] protected static extern void basic_string__Assign(std.basic_string* pThis, std.basic_string* right, uint off, uint count);
-    [DllImport(Editor)] protected static extern AFX_MSGMAP* bsi();
-    [DllImport(Editor)] protected static extern AFX_MSGMAP* buv();
-    [DllImport(Editor)] protected static extern int buj(CDialog* pThis, ushort nIDTemplate, CWnd* pParentWnd);
+    [DllImport(Editor, EntryPoint = "bsi")] protected static extern AFX_MSGMAP* CAboutBoxDlg__GetThisMessageMap();
+    [DllImport(Editor, EntryPoint = "buv")] protected static extern AFX_MSGMAP* CAnalogOutPage__GetThisMessageMap();
+    [DllImport(Editor, EntryPoint = "buj")] protected static extern int CDialog__Create(CDialog* pThis, ushort nIDTemplate, CWnd* pParentWnd);
     [DllImport(Editor)] protected static extern int dhc(CWnd* pThis, int bSaveAndValidate);
-    [DllImport(Editor)] protected static extern void dix(CWinApp* pThis);
-    [DllImport(Editor)] protected static extern int dir(COleControlModule* pThis);
-    [DllImport(Editor)] protected static extern void bwy(ATL.CAtlModule* pThis);
-    [DllImport(Editor)] protected static extern int bxr(ATL.CAtlModule* pThis, uint nResID, int bRegister, ATL._ATL_REGMAP_ENTRY* pMapEntries);
+    [DllImport(Editor, EntryPoint = "dix")] protected static extern void CWinApp__Destroy(CWinApp* pThis);
+    [DllImport(Editor, EntryPoint = "dir")] protected static extern int COleControlModule__ExitInstance(COleControlModule* pThis);
+    [DllImport(Editor, EntryPoint = "bwy")] protected static extern void ATL__CAtlModule__CAtlModule(ATL.CAtlModule* pThis);
+    [DllImport(Editor, EntryPoint = "bxr")] protected static extern int ATL__CAtlModule__UpdateRegistryFromResource(ATL.CAtlModule* pThis, uint nResID, int bRegister, ATL._ATL_REGMAP_ENTRY* pMapEntries);
     [DllImport(Editor)] protected static extern void DDX_TalrelorXmlInt(CDataExchange* pDX, int nIDC, int* value);
     [DllImport(Editor)] protected static extern void DDX_TalrelorXmlFloat(CDataExchange* pDX, int nIDC, float* value);
     [DllImport(Editor)] protected static extern int TalrelorXmlEnum__GetCount(TalrelorXmlEnum* pThis);
