@@ -55,8 +55,7 @@ internal partial class Module1 : Native
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal unsafe static bool GridCanExecute(CMethodEditorGrid* h, uint id, uint nRow)
 	{
-		bool result = true;
-		return result;
+		return true;
 	}
 
 	internal unsafe static void GridEmptyHandler(CMethodEditorGrid* h)
@@ -83,8 +82,7 @@ internal partial class Module1 : Native
 
 	internal unsafe static CRuntimeClass* GetClearTableCmdClass()
 	{
-		CRuntimeClass* result = CGXCommand__GetThisClass();
-		return result;
+		return CGXCommand__GetThisClass();
 	}
 
 	/// <summary>
@@ -98,14 +96,12 @@ internal partial class Module1 : Native
 		if (pGrid != null) grid = (CMethodEditorGrid*)((byte*)pGrid - 128);
 		else grid = null;
 
-		int result = CMethodEditorGrid__ExecuteClearTableCmd(grid, ctType, h);
-		return result;
+		return CMethodEditorGrid__ExecuteClearTableCmd(grid, ctType, h);
 	}
 
 	internal unsafe static CRuntimeClass* GetCopyTableCmdClass()
 	{
-		CRuntimeClass* result = CGXCommand__GetThisClass();
-		return result;
+		return CGXCommand__GetThisClass();
 	}
 
 	/// <summary>
@@ -117,14 +113,12 @@ internal partial class Module1 : Native
 		CMethodEditorGrid* grid;
 		if (pGrid != null) grid = (CMethodEditorGrid*)((byte*)pGrid - 128);
 		else grid = null;
-		int result = CMethodEditorGrid__ExecuteCopyTableCmd(grid, ctType, h);
-		return result;
+		return CMethodEditorGrid__ExecuteCopyTableCmd(grid, ctType, h);
 	}
 
 	internal unsafe static CRuntimeClass* GetPasteTableCmdClass()
 	{
-		CRuntimeClass* result = CGXCommand__GetThisClass();
-		return result;
+		return CGXCommand__GetThisClass();
 	}
 
 	/// <summary>
@@ -136,14 +130,12 @@ internal partial class Module1 : Native
 		CMethodEditorGrid* grid;
 		if (pGrid != null) grid = (CMethodEditorGrid*)((byte*)pGrid - 128);
 		else grid = null;
-		int result = CMethodEditorGrid__ExecutePasteTableCmd(grid, ctType, h);
-		return result;
+		return CMethodEditorGrid__ExecutePasteTableCmd(grid, ctType, h);
 	}
 
 	internal unsafe static CRuntimeClass* GetDeleteRowCmdClass()
 	{
-		CRuntimeClass* result = CGXCommand__GetThisClass();
-		return result;
+		return CGXCommand__GetThisClass();
 	}
 
 	/// <summary>
@@ -155,14 +147,12 @@ internal partial class Module1 : Native
 		CMethodEditorGrid* grid;
 		if (pGrid != null) grid = (CMethodEditorGrid*)((byte*)pGrid - 128);
 		else grid = null;
-		int result = CMethodEditorGrid__ExecuteDeleteRowCmd(grid, ctType, h);
-		return result;
+		return CMethodEditorGrid__ExecuteDeleteRowCmd(grid, ctType, h);
 	}
 
 	internal unsafe static CRuntimeClass* GetAppendRowCmdClass()
 	{
-		CRuntimeClass* result = CGXCommand__GetThisClass();
-		return result;
+		return CGXCommand__GetThisClass();
 	}
 
 	/// <summary>
@@ -174,14 +164,12 @@ internal partial class Module1 : Native
 		CMethodEditorGrid* grid;
 		if (pGrid != null) grid = (CMethodEditorGrid*)((byte*)pGrid - 128);
 		else grid = null;
-		int result = CMethodEditorGrid__ExecuteAppendRowCmd(grid, ctType, h);
-		return result;
+		return CMethodEditorGrid__ExecuteAppendRowCmd(grid, ctType, h);
 	}
 
 	internal unsafe static CRuntimeClass* GetInsertRowCmdClass()
 	{
-		CRuntimeClass* result = CGXCommand__GetThisClass();
-		return result;
+		return CGXCommand__GetThisClass();
 	}
 
 	/// <summary>
@@ -193,14 +181,12 @@ internal partial class Module1 : Native
 		CMethodEditorGrid* grid;
 		if (pGrid != null) grid = (CMethodEditorGrid*)((byte*)pGrid - 128);
 		else grid = null;
-		int result = CMethodEditorGrid__ExecuteInsertRowCmd(grid, ctType, h);
-		return result;
+		return CMethodEditorGrid__ExecuteInsertRowCmd(grid, ctType, h);
 	}
 
 	internal unsafe static CRuntimeClass* GetCutRowCmdClass()
 	{
-		CRuntimeClass* result = CGXCommand__GetThisClass();
-		return result;
+		return CGXCommand__GetThisClass();
 	}
 
 	/// <summary>
@@ -212,14 +198,12 @@ internal partial class Module1 : Native
 		CMethodEditorGrid* grid;
 		if (pGrid != null) grid = (CMethodEditorGrid*)((byte*)pGrid - 128);
 		else grid = null;
-		int result = CMethodEditorGrid__ExecuteCutRowCmd(grid, ctType, h);
-		return result;
+		return CMethodEditorGrid__ExecuteCutRowCmd(grid, ctType, h);
 	}
 
 	internal unsafe static CRuntimeClass* GetPasteRowCmdClass()
 	{
-		CRuntimeClass* result = CGXCommand__GetThisClass();
-		return result;
+		return CGXCommand__GetThisClass();
 	}
 
 	/// <summary>
@@ -231,8 +215,7 @@ internal partial class Module1 : Native
 		CMethodEditorGrid* grid;
 		if (pGrid != null) grid = (CMethodEditorGrid*)((byte*)pGrid - 128);
 		else grid = null;
-		int result = CMethodEditorGrid__ExecutePasteRowCmd(grid, ctType, h);
-		return result;
+		return CMethodEditorGrid__ExecutePasteRowCmd(grid, ctType, h);
 	}
 
 	internal unsafe static void DestroyInsertRowCmd(CInsertRowCmd* h)
@@ -362,8 +345,7 @@ internal partial class Module1 : Native
 
 	internal unsafe static HINSTANCE__* AfxGetInstanceHandle()
 	{
-		HINSTANCE__* result = (HINSTANCE__*)*(int*)((byte*)AfxGetModuleState() + 8);
-		return result;
+		return (HINSTANCE__*)*(int*)((byte*)AfxGetModuleState() + 8);
 	}
 
 	internal static int _AfxInitManaged()
@@ -373,20 +355,17 @@ internal partial class Module1 : Native
 
 	internal unsafe static char* GetBstr(ATL.CComBSTR* h)
 	{
-		char* result = (char*)*(int*)h;
-		return result;
+		return (char*)*(int*)h;
 	}
 
 	internal unsafe static int MenuModifyItem(CMenu* h, uint nPosition, uint nFlags, uint nIDNewItem, sbyte* lpszNewItem)
 	{
-		int result = ModifyMenuA(*(int*)((byte*)h + 4), nPosition, nFlags, nIDNewItem, lpszNewItem);
-		return result;
+		return ModifyMenuA(*(int*)((byte*)h + 4), nPosition, nFlags, nIDNewItem, lpszNewItem);
 	}
 
 	internal unsafe static CObject** ObListHead(CObList* h)
 	{
-		CObject** result = (CObject**)(*(int*)((byte*)h + 4) + 8L);
-		return result;
+		return (CObject**)(*(int*)((byte*)h + 4) + 8L);
 	}
 
 	internal unsafe static int ObListIsEmpty(CObList* h)
@@ -409,8 +388,7 @@ internal partial class Module1 : Native
 		{
 			AfxThrowInvalidArgException();
 		}
-		uint* result = (uint*)(*(int*)((byte*)h + 4) + nIndex * 4);
-		return result;
+		return (uint*)(*(int*)((byte*)h + 4) + nIndex * 4);
 	}
 
 	internal unsafe static uint* DWordArrayIndex(CDWordArray* h, int nIndex)
@@ -419,8 +397,7 @@ internal partial class Module1 : Native
 		{
 			AfxThrowInvalidArgException();
 		}
-		uint* result = (uint*)(*(int*)((byte*)h + 4) + nIndex * 4);
-		return result;
+		return (uint*)(*(int*)((byte*)h + 4) + nIndex * 4);
 	}
 
 	internal unsafe static void ObjectSerialize(CObject* h, CArchive* ar)
@@ -504,8 +481,7 @@ internal partial class Module1 : Native
 
 	internal unsafe static void* AllocateObject(uint nSize)
 	{
-		void* result = @new(nSize);
-		return result;
+		return @new(nSize);
 	}
 
 	internal unsafe static void ObjectDestroy(CObject* h)
@@ -627,8 +603,7 @@ internal partial class Module1 : Native
 
 	internal unsafe static AFX_MSGMAP* AboutBoxGetMessageMap(CAboutBoxDlg* h)
 	{
-		AFX_MSGMAP* result = CAboutBoxDlg__GetThisMessageMap();
-		return result;
+		return CAboutBoxDlg__GetThisMessageMap();
 	}
 
 	internal unsafe static void StringDestroy(std.basic_string* h)
@@ -657,32 +632,27 @@ internal partial class Module1 : Native
 
 	internal unsafe static uint* GetStringSize(std._String_alloc* h)
 	{
-		uint* result = (uint*)((byte*)h + 16);
-		return result;
+		return (uint*)((byte*)h + 16);
 	}
 
 	internal unsafe static std.allocator* GetAllocator(std._String_alloc* h)
 	{
-		std.allocator* result = (std.allocator*)h;
-		return result;
+		return (std.allocator*)h;
 	}
 
 	internal unsafe static std.allocator* GetAllocatorConst(std._String_alloc* h)
 	{
-		std.allocator* result = (std.allocator*)h;
-		return result;
+		return (std.allocator*)h;
 	}
 
 	internal unsafe static std.allocator* GetCharAllocator(std._Compressed_pair* h)
 	{
-		std.allocator* result = (std.allocator*)h;
-		return result;
+		return (std.allocator*)h;
 	}
 
 	internal unsafe static std.allocator* GetCharAllocatorConst(std._Compressed_pair* h)
 	{
-		std.allocator* result = (std.allocator*)h;
-		return result;
+		return (std.allocator*)h;
 	}
 
 	internal unsafe static std._Rebound_allocator* AllocatorCopy(std._Rebound_allocator* h, std._Rebound_allocator* _Al)
@@ -697,32 +667,27 @@ internal partial class Module1 : Native
 
 	internal unsafe static uint* GetStringCapacity(std._String_alloc* h)
 	{
-		uint* result = (uint*)((byte*)h + 20);
-		return result;
+		return (uint*)((byte*)h + 20);
 	}
 
 	internal unsafe static uint* GetStringSizeConst(std._String_alloc* h)
 	{
-		uint* result = (uint*)((byte*)h + 16);
-		return result;
+		return (uint*)((byte*)h + 16);
 	}
 
 	internal unsafe static std._String_val._Bxty* GetStringBuffer(std._String_alloc* h)
 	{
-		std._String_val._Bxty* result = (std._String_val._Bxty*)h;
-		return result;
+		return (std._String_val._Bxty*)h;
 	}
 
 	internal unsafe static std._String_val* GetStringData(std._String_alloc* h)
 	{
-		std._String_val* result = (std._String_val*)h;
-		return result;
+		return (std._String_val*)h;
 	}
 
 	internal unsafe static std._String_val* GetStringDataConst(std._String_alloc* h)
 	{
-		std._String_val* result = (std._String_val*)h;
-		return result;
+		return (std._String_val*)h;
 	}
 
 	/// <summary>
@@ -747,14 +712,12 @@ internal partial class Module1 : Native
 
 	internal unsafe static std._String_val* GetCharStringData(std._Compressed_pair* h)
 	{
-		std._String_val* result = (std._String_val*)h;
-		return result;
+		return (std._String_val*)h;
 	}
 
 	internal unsafe static std._String_val* GetCharStringDataConst(std._Compressed_pair* h)
 	{
-		std._String_val* result = (std._String_val*)h;
-		return result;
+		return (std._String_val*)h;
 	}
 
 	/// <summary>
@@ -794,32 +757,27 @@ internal partial class Module1 : Native
 
 	internal unsafe static uint AllocatorMaxSize(std.allocator* h, std._Nil A_0)
 	{
-		uint result = uint.MaxValue;
-		return result;
+		return uint.MaxValue;
 	}
 
 	internal unsafe static sbyte* AllocatorAllocate(std.allocator* h, uint _Count)
 	{
-		sbyte* result = (sbyte*)AllocateBytes(_Count, 1u, true);
-		return result;
+		return (sbyte*)AllocateBytes(_Count, 1u, true);
 	}
 
 	internal unsafe static uint ReboundAllocatorMaxSizeStatic(std._Rebound_allocator* _Al)
 	{
-		uint result = uint.MaxValue;
-		return result;
+		return uint.MaxValue;
 	}
 
 	internal unsafe static sbyte* ReboundAllocatorAllocate(std._Rebound_allocator* h, uint _Count)
 	{
-		sbyte* result = (sbyte*)AllocateBytes(_Count, 1u, true);
-		return result;
+		return (sbyte*)AllocateBytes(_Count, 1u, true);
 	}
 
 	internal unsafe static uint ReboundAllocatorMaxSize(std._Rebound_allocator* h)
 	{
-		uint result = uint.MaxValue;
-		return result;
+		return uint.MaxValue;
 	}
 
 	internal unsafe static std.allocator* MoveAllocator(std.allocator* _Arg)
@@ -924,8 +882,7 @@ internal partial class Module1 : Native
 
 	internal unsafe static int DialogCreate(CDialog *h, uint nIDTemplate, CWnd *pParentWnd)
 	{
-		int result = CDialog__Create(h, (ushort)nIDTemplate, pParentWnd);
-		return result;
+		return CDialog__Create(h, (ushort)nIDTemplate, pParentWnd);
 	}
 
 	internal unsafe static void* @new(uint _Size, void* _Where)
@@ -935,20 +892,17 @@ internal partial class Module1 : Native
 
 	internal unsafe static CMethodEditDlg* GetParentDialog(CAnalogOutPage* h)
 	{
-		CMethodEditDlg* result = (CMethodEditDlg*)*(int*)((byte*)h + 192);
-		return result;
+		return (CMethodEditDlg*)*(int*)((byte*)h + 192);
 	}
 
 	internal unsafe static W2475XmlMethod* GetMethod(CMethodEditDlg* h)
 	{
-		W2475XmlMethod* result = (W2475XmlMethod*)*(int*)((byte*)h + 1076);
-		return result;
+		return (W2475XmlMethod*)*(int*)((byte*)h + 1076);
 	}
 
 	internal unsafe static int GetMethodState(CMethodEditDlg* h)
 	{
-		int result = *(int*)((byte*)h + 1080);
-		return result;
+		return *(int*)((byte*)h + 1080);
 	}
 
 	internal unsafe static int IsMethodUnset(CMethodEditDlg* h)
@@ -1009,8 +963,7 @@ internal partial class Module1 : Native
 
 	internal unsafe static AFX_MSGMAP* AnalogOutGetMessageMap(CAnalogOutPage* h)
 	{
-		AFX_MSGMAP* result = CAnalogOutPage__GetThisMessageMap();
-		return result;
+		return CAnalogOutPage__GetThisMessageMap();
 	}
 
 	internal unsafe static void AnalogOutSaveControls(CAnalogOutPage *h)
@@ -1048,15 +1001,13 @@ internal partial class Module1 : Native
 	internal unsafe static int ComboSetCurSel(CComboBox* h, int nSelect)
 	{
 		HWND__* hWnd = (HWND__*)*(int*)((byte*)h + 32);
-		int result = SendMessageA(hWnd, 334u, (uint)nSelect, 0);
-		return result;
+		return SendMessageA(hWnd, 334u, (uint)nSelect, 0);
 	}
 
 	internal unsafe static int ComboAddString(CComboBox* h, sbyte* lpszString)
 	{
 		HWND__* hWnd = (HWND__*)*(int*)((byte*)h + 32);
-		int result = SendMessageA(hWnd, 323u, 0u, lpszString);
-		return result;
+		return SendMessageA(hWnd, 323u, 0u, lpszString);
 	}
 
 	internal unsafe static void ComboResetContent(CComboBox* h)
@@ -1068,21 +1019,18 @@ internal partial class Module1 : Native
 	internal unsafe static int ComboGetCount(CComboBox* h)
 	{
 		HWND__* hWnd = (HWND__*)*(int*)((byte*)h + 32);
-		int result = SendMessageA(hWnd, 326u, 0u, 0);
-		return result;
+		return SendMessageA(hWnd, 326u, 0u, 0);
 	}
 
 	internal unsafe static HICON__* ButtonSetIcon(CButton* h, HICON__* hIcon)
 	{
 		HWND__* hWnd = (HWND__*)*(int*)((byte*)h + 32);
-		HICON__* result = (HICON__*)SendMessageA(hWnd, 247u, 1u, hIcon);
-		return result;
+		return (HICON__*)SendMessageA(hWnd, 247u, 1u, hIcon);
 	}
 
 	internal unsafe static int SendMessage(HWND__* hWnd, uint Msg, uint wParam, int lParam)
 	{
-        int result = SendMessageA(hWnd, Msg, wParam, lParam);
-		return result;
+		return SendMessageA(hWnd, Msg, wParam, lParam);
 	}
 
 	internal unsafe static void GXInit(sbyte* pszLang, sbyte* pszPath)
@@ -1111,8 +1059,7 @@ internal partial class Module1 : Native
 		{
 			AfxFreeLibrary(g_hLoadedLibrary);
 		}
-		int result = COleControlModule__ExitInstance((COleControlModule*)h);
-		return result;
+		return COleControlModule__ExitInstance((COleControlModule*)h);
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
@@ -1132,20 +1079,17 @@ internal partial class Module1 : Native
 
 	internal unsafe static uint WinAppGetRecoveryPingInterval(CWinApp* h)
 	{
-		uint result = 5000u;
-		return result;
+		return 5000u;
 	}
 
 	internal unsafe static void* WinAppGetRecoveryParameter(CWinApp* h)
 	{
-		void* result = null;
-		return result;
+		return null;
 	}
 
 	internal unsafe static uint WinAppGetRestartFlags(CWinApp* h)
 	{
-		uint result = 0u;
-		return result;
+		return 0u;
 	}
 
 	/// <summary>
@@ -1154,38 +1098,32 @@ internal partial class Module1 : Native
 	/// </summary>
 	internal unsafe static int WinAppRestoreAutosavedFilesAtRestart(CWinApp* h)
 	{
-		int result = *(int*)((byte*)h + 172) & 32;
-		return result;
+		return *(int*)((byte*)h + 172) & 32;
 	}
 
 	internal unsafe static int WinAppReopenPreviousFilesAtRestart(CWinApp* h)
 	{
-		int result = *(int*)((byte*)h + 172) & 16;
-		return result;
+		return *(int*)((byte*)h + 172) & 16;
 	}
 
 	internal unsafe static int WinAppSupportsAutosaveAtInterval(CWinApp* h)
 	{
-		int result = *(int*)((byte*)h + 172) & 8;
-		return result;
+		return *(int*)((byte*)h + 172) & 8;
 	}
 
 	internal unsafe static int WinAppSupportsAutosaveAtRestart(CWinApp* h)
 	{
-		int result = *(int*)((byte*)h + 172) & 4;
-		return result;
+		return *(int*)((byte*)h + 172) & 4;
 	}
 
 	internal unsafe static int WinAppSupportsApplicationRecovery(CWinApp* h)
 	{
-		int result = *(int*)((byte*)h + 172) & 2;
-		return result;
+		return *(int*)((byte*)h + 172) & 2;
 	}
 
 	internal unsafe static int WinAppSupportsRestartManager(CWinApp* h)
 	{
-		int result = *(int*)((byte*)h + 172) & 1;
-		return result;
+		return *(int*)((byte*)h + 172) & 1;
 	}
 
 	internal unsafe static void AfxSetResourceHandle(HINSTANCE__* hInstResource)
@@ -1220,8 +1158,7 @@ internal partial class Module1 : Native
 
 	internal unsafe static int AtlModuleGetLockCount(ATL.CAtlModule *h)
 	{
-		int result = *(int*)((byte*)h + 8);
-		return result;
+		return *(int*)((byte*)h + 8);
 	}
 
 	/// <summary>
@@ -1230,8 +1167,7 @@ internal partial class Module1 : Native
 	/// </summary>
 	internal unsafe static int ComModuleUpdateRegistryFromResource(ATL.CComModule* h, uint nResID, int bRegister, ATL._ATL_REGMAP_ENTRY* pMapEntries)
 	{
-		int result = -2147467259;
-		return result;
+		return -2147467259;
 	}
 
 	/// <summary>
@@ -1239,14 +1175,12 @@ internal partial class Module1 : Native
 	/// </summary>
 	internal unsafe static int ComModuleUpdateRegistryFromResource(ATL.CComModule* h, sbyte* lpszRes, int bRegister, ATL._ATL_REGMAP_ENTRY* pMapEntries)
 	{
-		int result = -2147467259;
-		return result;
+		return -2147467259;
 	}
 
 	internal unsafe static int ComModuleUpdateRegistry(ATL.CComModule* h, uint nResID, int bRegister, ATL._ATL_REGMAP_ENTRY* pMapEntries)
 	{
-		int result = ATL__CAtlModule__UpdateRegistryFromResource((ATL.CAtlModule*)h, nResID, bRegister, pMapEntries);
-		return result;
+		return ATL__CAtlModule__UpdateRegistryFromResource((ATL.CAtlModule*)h, nResID, bRegister, pMapEntries);
 	}
 
 	internal unsafe static IUnknown* ForwardUnknown(IUnknown* h)
