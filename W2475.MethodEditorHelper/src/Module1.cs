@@ -28,7 +28,7 @@ internal partial class Module1 : Native
 	}
 
 	[SpecialName]
-	internal unsafe static std._Container_base12* InitContainerBase(std._Container_base12* h, std._Container_base12* A_0)
+	internal unsafe static std._Container_base12* InitContainerBase(std._Container_base12* h, std._Container_base12* _Rhs)
 	{
 		*(int*)h = 0;
 		return h;
@@ -47,7 +47,7 @@ internal partial class Module1 : Native
 	}
 
 	[SpecialName]
-	internal unsafe static std.bn* CopyTrivialObject(std.bn* h, std.bn* A_0)
+	internal unsafe static std.bn* CopyTrivialObject(std.bn* h, std.bn* _Rhs)
 	{
 		return h;
 	}
@@ -625,7 +625,7 @@ internal partial class Module1 : Native
 		return h;
 	}
 
-	internal unsafe static std.allocator* AllocatorSelectOnCopy(std.allocator* h, std.allocator* n, std._Nil A_0)
+	internal unsafe static std.allocator* AllocatorSelectOnCopy(std.allocator* h, std.allocator* n, std._Nil _Tag)
 	{
 		return n;
 	}
@@ -739,7 +739,7 @@ internal partial class Module1 : Native
 	}
 
 	[SpecialName]
-	internal unsafe static std.jt* CopyTrivialProxy(std.jt* h, std.jt* A_0)
+	internal unsafe static std.jt* CopyTrivialProxy(std.jt* h, std.jt* _Rhs)
 	{
 		return h;
 	}
@@ -750,12 +750,12 @@ internal partial class Module1 : Native
 	}
 
 	[SpecialName]
-	internal unsafe static std._Rebound_allocator* ReboundAllocatorCopy(std._Rebound_allocator* h, std._Rebound_allocator* A_0)
+	internal unsafe static std._Rebound_allocator* ReboundAllocatorCopy(std._Rebound_allocator* h, std._Rebound_allocator* _Rhs)
 	{
 		return h;
 	}
 
-	internal unsafe static uint AllocatorMaxSize(std.allocator* h, std._Nil A_0)
+	internal unsafe static uint AllocatorMaxSize(std.allocator* h, std._Nil _Tag)
 	{
 		return uint.MaxValue;
 	}
@@ -1216,12 +1216,11 @@ internal partial class Module1 : Native
 	}
 
 	/// <summary>
-	/// Always reports E_NOINTERFACE, and the output pointer is never written.
+	/// Always reports E_NOTIMPL, and the output pointer is never written.
 	/// </summary>
-	internal unsafe static int RegObjectQueryInterface(ATL.CRegObject* h, _GUID* A_0, void** A_1)
+	internal unsafe static int RegObjectQueryInterface(ATL.CRegObject* h, _GUID* riid, void** ppvObject)
 	{
-		int result = -2147467263;
-		return result;
+		return -2147467263;
 	}
 
 	/// <summary>
@@ -1229,7 +1228,6 @@ internal partial class Module1 : Native
 	/// </summary>
 	internal unsafe static uint RegObjectAddRef(ATL.CRegObject* h)
 	{
-		uint result = 1u;
-		return result;
+		return 1u;
 	}
 }
